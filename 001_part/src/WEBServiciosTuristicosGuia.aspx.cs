@@ -1,0 +1,38 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Data.SqlClient;
+
+public partial class WEBServiciosTuristicosGuia : System.Web.UI.Page
+{
+    /// <summary>
+    /// Reads the language on every request, postbacks included, and rebinds the service-type list
+    /// with it.
+    /// </summary>
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        lblIdioma.Text = (Request.Params["idioma"] == null) ? string.Empty : Server.HtmlEncode(Request.Params["idioma"]);
+        CargarTiposServiciosTuristicos();
+    }
+
+    /// <summary>
+    /// Picks the guide image for ESP or ING. Other codes keep the markup default.
+    /// </summary>
+    private void CargarTiposServiciosTuristicos()
+    {
+        if (lblIdioma.Text == "ESP")
+            imgGuia.ImageUrl = "iconos/guia_serv_tur_esp.gif";
+        else if(lblIdioma.Text == "ING")
+            imgGuia.ImageUrl = "iconos/guia_serv_tur_ing.gif";
+
+        System.Data.DataTable dtServTurTipos = ATDAL.WEBGetServiciosTuristicosTiposTodos(lblIdioma.Text);
+
+        dlServTurTipos.DataSource = dtServTurTipos;
+        dlServTurTipos.DataBind();
+    }
+}
