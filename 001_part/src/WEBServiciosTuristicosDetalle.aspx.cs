@@ -96,14 +96,14 @@ public partial class WEBServiciosTuristicosDetalle : System.Web.UI.Page
 
         // lbl1 and lbl2 are shared by the hotel and cabin layouts, so each type writes its own
         // heading text into them. lbl0 is used only for hostels.
-        if (iTipoServicio == Convert.ToInt32(ATDAL.Categorias.HotelMotel))
+        if (iTipoServicio == Convert.ToInt32(ATDAL.Categorias.HOTEL))
         {
             lbl0.Text = res.GetString("stlServHostal", cult);
             lbl1.Text = res.GetString("stdServiciosHotel", cult);
             lbl2.Text = res.GetString("stdServiciosHabitacion", cult);
         }
 
-        if (iTipoServicio == Convert.ToInt32(ATDAL.Categorias.Cabana))
+        if (iTipoServicio == Convert.ToInt32(ATDAL.Categorias.CABANA))
         {
             lbl1.Text = res.GetString("stdServiciosCabana", cult);
             lbl2.Text = res.GetString("stdServiciosAdicionales", cult);
@@ -181,7 +181,7 @@ public partial class WEBServiciosTuristicosDetalle : System.Web.UI.Page
             // Category 98 (Hostal) shows the hostel service list in place of the room equipment
             // and hotel service lists. The cards, room counts and event rooms are shown for every
             // hotel.
-            if (iTipoServicio == Convert.ToInt32(ATDAL.Categorias.HotelMotel))
+            if (iTipoServicio == Convert.ToInt32(ATDAL.Categorias.HOTEL))
             {
                 Int32 iCatId = ATDAL.ObtenerCategoriaIdPorServicioTurstico(this.lblServTurId.Text);
                 if (iCatId == (Int32)HotelCategoria.Hostal)
@@ -203,7 +203,7 @@ public partial class WEBServiciosTuristicosDetalle : System.Web.UI.Page
 
             // Cabins reuse the equipment and service queries used for hotels, but bind them to the
             // cabin lists under lbl1 and lbl2.
-            if (iTipoServicio == Convert.ToInt32(ATDAL.Categorias.Cabana))
+            if (iTipoServicio == Convert.ToInt32(ATDAL.Categorias.CABANA))
             {
                 CargarServiciosEnCabana();
                 CargarServiciosAdicionales();

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Data.Sql;
 using System.Data.SqlTypes;
 using System.Data.SqlClient;
-using UTILITY;
 
 public partial class adminCabanas : System.Web.UI.Page
 {
@@ -30,7 +29,7 @@ public partial class adminCabanas : System.Web.UI.Page
             lblCabanaId.Text = Request.Params["id"] == (System.String)null ? String.Empty : HttpUtility.HtmlEncode(Request.Params["id"]);
             lblSalonId.Text = Request.Params["salon"] == (System.String)null ? String.Empty : HttpUtility.HtmlEncode(Request.Params["salon"]);
             // CARGAR CHECKBOX_SERVICIOS EN CABANA
-            dtServiciosCabana = ATDAL.ObtenerCabanaServiciosEnCabana(Convert.ToInt32(ATDAL.Categorias.Cabañas).ToString());
+            dtServiciosCabana = ATDAL.ObtenerCabanaServiciosEnCabana(Convert.ToInt32(ATDAL.Categorias.CABANA).ToString());
             cblServiciosCabana.DataTextField = "ServicioCabana";
             cblServiciosCabana.DataValueField = "id";
             cblServiciosCabana.DataSource = dtServiciosCabana;
@@ -38,7 +37,7 @@ public partial class adminCabanas : System.Web.UI.Page
             ViewState["dtServiciosCabana"] = dtServiciosCabana;
 
             // CARGAR CHECKBOX_SERVICIOS ADICIONALES
-            dtServiciosAdicionales = ATDAL.ObtenerCabanaServiciosAdicionales(Convert.ToInt32(ATDAL.Categorias.Cabañas).ToString());
+            dtServiciosAdicionales = ATDAL.ObtenerCabanaServiciosAdicionales(Convert.ToInt32(ATDAL.Categorias.CABANA).ToString());
             cblServiciosAdicionales.DataTextField = "ServicioAdicionales";
             cblServiciosAdicionales.DataValueField = "id";
             cblServiciosAdicionales.DataSource = dtServiciosAdicionales;
@@ -46,7 +45,7 @@ public partial class adminCabanas : System.Web.UI.Page
             ViewState["dtServiciosAdicionales"] = dtServiciosAdicionales;
 
             // CARGAR CHECKBOX_MATERIAL
-            dtMaterial = ATDAL.ObtenerCabanaMaterial(Convert.ToInt32(ATDAL.Categorias.Cabañas).ToString());
+            dtMaterial = ATDAL.ObtenerCabanaMaterial(Convert.ToInt32(ATDAL.Categorias.CABANA).ToString());
             cblMaterial.DataValueField = "id";
             cblMaterial.DataTextField = "Material";
             cblMaterial.DataSource = dtMaterial;
@@ -61,7 +60,7 @@ public partial class adminCabanas : System.Web.UI.Page
             cblTarjetasCredito.DataBind();
             ViewState["dtTarjetasCredito"] = dtTarjetasCredito;
 
-            DataTable dtCabanas = ATDAL.ObtenerCabanas(Convert.ToInt32(ATDAL.Categorias.Cabañas).ToString());
+            DataTable dtCabanas = ATDAL.ObtenerCabanas(Convert.ToInt32(ATDAL.Categorias.CABANA).ToString());
             ddlCabana.DataValueField = "id";
             ddlCabana.DataTextField = "servicioturistico";
             ddlCabana.DataSource = dtCabanas;

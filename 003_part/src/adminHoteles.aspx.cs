@@ -63,7 +63,7 @@ public partial class adminHoteles : System.Web.UI.Page
             cblTarjetasCredito.DataBind();
             ViewState["dtTarjetasCredito"] = dtTarjetasCredito;
 
-            DataTable dtHoteles = ATDAL.ObtenerHoteles(Convert.ToInt32(ATDAL.Categorias.Hotel).ToString());
+            DataTable dtHoteles = ATDAL.ObtenerHoteles(Convert.ToInt32(ATDAL.Categorias.HOTEL).ToString());
 
             ddlHotel.DataValueField = "id";
             ddlHotel.DataTextField = "servicioturistico";
@@ -337,7 +337,7 @@ public partial class adminHoteles : System.Web.UI.Page
         lblEtServHostal.Visible = false;
         cblServiciosHostal.Visible = false;
 
-        dtServiciosHotel = ATDAL.ObtenerHotelServiciosEnHotel(Convert.ToInt32(ATDAL.Categorias.Hotel).ToString());
+        dtServiciosHotel = ATDAL.ObtenerHotelServiciosEnHotel(Convert.ToInt32(ATDAL.Categorias.HOTEL).ToString());
         cblServiciosHotel.DataTextField = "ServicioHotel";
         cblServiciosHotel.DataValueField = "id";
         cblServiciosHotel.DataSource = dtServiciosHotel;
@@ -365,7 +365,7 @@ public partial class adminHoteles : System.Web.UI.Page
 
     private void ObtenerListadoCuartoServicios()
     {
-        dtServiciosCuarto = ATDAL.ObtenerHotelServiciosEnCuarto(Convert.ToInt32(ATDAL.Categorias.Hotel).ToString());
+        dtServiciosCuarto = ATDAL.ObtenerHotelServiciosEnCuarto(Convert.ToInt32(ATDAL.Categorias.HOTEL).ToString());
         cblServiciosCuarto.DataTextField = "ServicioCuarto";
         cblServiciosCuarto.DataValueField = "id";
         cblServiciosCuarto.DataSource = dtServiciosCuarto;

@@ -143,12 +143,12 @@ public partial class adminSTNuevo : System.Web.UI.Page
 
             // Hotels and cabins have their own extra detail page, reached through this link; other
             // types hide it.
-            if(Convert.ToInt32(Data.Rows[0]["Tipo"].ToString()) == (int) ATDAL.Categorias.Hoteles)
+            if(Convert.ToInt32(Data.Rows[0]["Tipo"].ToString()) == (int) ATDAL.Categorias.HOTEL)
             {
                 hlEditarFicha.NavigateUrl = "adminHoteles.aspx?id=" + lblServTurId.Text;
                 hlEditarFicha.Visible = true;
             }
-            else if (Convert.ToInt32(Data.Rows[0]["Tipo"].ToString()) == (int)ATDAL.Categorias.Cabanas)
+            else if (Convert.ToInt32(Data.Rows[0]["Tipo"].ToString()) == (int)ATDAL.Categorias.CABANA)
             {
                 hlEditarFicha.NavigateUrl = "adminCabanas.aspx?id=" + lblServTurId.Text;
                 hlEditarFicha.Visible = true;

@@ -1,0 +1,3 @@
+public partial class adminFotos {
+    public new MasterPage Master { get { return (MasterPage)base.Master; } }
+}

@@ -1,0 +1,3 @@
+public partial class adminODLista {
+    public new MasterPage Master { get { return (MasterPage)base.Master; } }
+}
