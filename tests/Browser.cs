@@ -28,6 +28,16 @@ namespace Sitio.Tests
         public string Html { get; private set; }
         public Uri Url { get; private set; }
 
+        /// <summary>A browser signed in as the first administrator, on adminPrincipal.aspx.</summary>
+        public static Browser SignedIn()
+        {
+            var b = new Browser();
+            b.Get("Conexion.aspx");
+            b.Post(new Dictionary<string, string> { ["txtUsuario"] = "admin", ["txtContraseña"] = "admin" }, button: "bntEntrar");
+            Assert.EndsWith("/adminPrincipal.aspx", b.Url.AbsolutePath);
+            return b;
+        }
+
         public string Get(string path) => Load(client.GetAsync(path));
 
         /// <summary>Posts the form back, as a click on the button named <paramref name="button"/>

@@ -33,6 +33,7 @@ public partial class Conexion : System.Web.UI.Page
 
             // These session keys identify the signed-in user to the administration pages.
             Session["regID"] = dtDatos.Rows[0]["id"];
+            Session["usuarioId"] = dtDatos.Rows[0]["id"];
             Session["regUsuario"] = dtDatos.Rows[0]["usuario"];
             Session["regNombre"] = dtDatos.Rows[0]["nombre"];
 
