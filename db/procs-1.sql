@@ -168,7 +168,7 @@ END //
 CREATE PROCEDURE procGetServiciosTuristicosTiposPorId(IN Id INT, IN idioma VARCHAR(3))
 BEGIN
     SELECT t.id, t.idioma, t.nombre, t.icono, t.usuarioId, t.activo
-    FROM serviciosTuristicosTipos t WHERE t.id = Id AND t.idioma = idioma;
+    FROM serviciosTuristicosTipos t WHERE t.id = Id ORDER BY t.idioma = idioma DESC, t.idioma = 'ESP' DESC LIMIT 1;
 END //
 
 CREATE PROCEDURE procAddServiciosTuristicosTipos(IN nombre VARCHAR(100), IN icono VARCHAR(255), IN usuarioId INT,
@@ -214,7 +214,7 @@ BEGIN
     FROM serviciosTuristicos st
     LEFT JOIN municipios m ON m.id = st.municipioId
     LEFT JOIN regiones r ON r.id = m.regionId
-    WHERE st.id = ServicioTuristicoId AND st.idioma = idioma;
+    WHERE st.id = ServicioTuristicoId ORDER BY st.idioma = idioma DESC, st.idioma = 'ESP' DESC LIMIT 1;
 END //
 
 CREATE PROCEDURE procGetServiciosTuristicosTodos(IN tipo INT, IN idioma VARCHAR(3), IN textoBusqueda VARCHAR(150))

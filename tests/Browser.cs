@@ -38,18 +38,22 @@ namespace Sitio.Tests
             return b;
         }
 
-        public string Get(string path) => Load(client.GetAsync(path));
+        public string Get(string path)
+        {
+            client.DefaultRequestHeaders.Referrer = Url;
+            return Load(client.GetAsync(path));
+        }
 
         /// <summary>Posts the form back, as a click on the button named <paramref name="button"/>
         /// or, when it is null, as the postback of <paramref name="eventTarget"/>.</summary>
         public string Post(IDictionary<string, string> values = null, string button = null, string eventTarget = null,
-                           string fileField = null, string fileName = null, byte[] file = null)
+                           string fileField = null, string fileName = null, byte[] file = null, string eventArgument = "")
         {
             var fields = FormFields();
             foreach (var v in values ?? new Dictionary<string, string>()) fields[v.Key] = v.Value;
             if (button != null) fields[button] = Attr(Tag("input", "name", button), "value") ?? "";
             fields["__EVENTTARGET"] = eventTarget ?? "";
-            fields["__EVENTARGUMENT"] = "";
+            fields["__EVENTARGUMENT"] = eventArgument;
             var action = new Uri(Url, WebUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value));
             HttpContent content;
             if (fileField == null)
@@ -61,6 +65,7 @@ namespace Sitio.Tests
                 multipart.Add(new ByteArrayContent(file), fileField, fileName);
                 content = multipart;
             }
+            client.DefaultRequestHeaders.Referrer = Url;
             return Load(client.PostAsync(action, content));
         }
 

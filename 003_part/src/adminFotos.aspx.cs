@@ -50,8 +50,8 @@ public partial class adminFotos : System.Web.UI.Page
             // return link later reads this ViewState value.
             this.ViewState["urlAnterior"] = Request.UrlReferrer.AbsoluteUri;
 
-            lblOpcion.Text = Request.Params["opcion"] == null ? string.Empty : Request.Params["opcion"].ToString();
-            lblId.Text = Request.Params["id"] == null ? string.Empty : Request.Params["id"].ToString();
+            lblOpcion.Text = Request.QueryString["opcion"] == null ? string.Empty : Request.QueryString["opcion"].ToString();
+            lblId.Text = Request.QueryString["id"] == null ? string.Empty : Request.QueryString["id"].ToString();
 
             CargarFotos();
         }

@@ -81,6 +81,7 @@ public partial class adminLugaresODNuevo : System.Web.UI.Page
             txtDescripcion.Text = dt.Rows[0]["descripcion"] == null ? string.Empty : Convert.ToString(dt.Rows[0]["descripcion"]);
             txtActividades.Text = dt.Rows[0]["actividad"] == null ? string.Empty : Convert.ToString(dt.Rows[0]["actividad"]);
             txtTipo.Text = dt.Rows[0]["tipo"] == null ? string.Empty : Convert.ToString(dt.Rows[0]["tipo"]);
+            txtTemporada.Text = dt.Rows[0]["temporada"] == null ? string.Empty : Convert.ToString(dt.Rows[0]["temporada"]);
             txtDificultad.Text = dt.Rows[0]["dificultad"] == null ? string.Empty : Convert.ToString(dt.Rows[0]["dificultad"]);
             txtDistancia.Text = dt.Rows[0]["distancia"] == null ? string.Empty : Convert.ToString(dt.Rows[0]["distancia"]);
             txtDuracion.Text = dt.Rows[0]["duracion"] == null ? string.Empty : Convert.ToString(dt.Rows[0]["duracion"]);

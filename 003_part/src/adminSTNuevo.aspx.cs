@@ -94,6 +94,7 @@ public partial class adminSTNuevo : System.Web.UI.Page
             lblST.Text = Data.Rows[0]["Tipo"].ToString();
             // The type is only selected when its list has items, since setting SelectedValue on an
             // empty list throws.
+            ddlTiposServTur.DataBind();
             if (ddlTiposServTur.Items.Count > 0)
                 ddlTiposServTur.SelectedValue = Data.Rows[0]["Tipo"].ToString();
 
