@@ -16,6 +16,14 @@ namespace Sitio.Tests
         }
 
         [Fact]
+        public void TestPageIsServed()
+        {
+            var b = new Browser();
+            b.Get("Test.aspx");
+            Assert.Equal("Test", b.Text("form1"));
+        }
+
+        [Fact]
         public void WrongUserAndPasswordShowTheMessage()
         {
             var b = new Browser();
