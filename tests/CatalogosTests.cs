@@ -6,25 +6,12 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
 
+using static Sitio.Tests.Pagina;
+
 namespace Sitio.Tests
 {
     public class CatalogosTests
     {
-        private const string P = "ctl00$ContentPlaceHolder1$";
-        private const string C = "ctl00_ContentPlaceHolder1_";
-        private static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACH5BAEAAAAALAAAAAABAAEAAAICRAEAOw==");
-
-        private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        /// <summary>The grid row (tr) whose cells include that exact text, or null.</summary>
-        private static string Row(Browser b, string text) =>
-            Regex.Matches(b.Html, "<tr>.*?</tr>", RegexOptions.Singleline).Select(m => m.Value).FirstOrDefault(r => r.Contains(">" + text + "<"));
-
-        private static string RowId(string row) => Regex.Match(row, "<td>(\\d+)</td>").Groups[1].Value;
-
-        /// <summary>The postback target of the control with that id inside a row.</summary>
-        private static string Target(string row, string id) =>
-            Regex.Match(row, "__doPostBack\\(&#39;([^&]*\\$" + id + ")&#39;").Groups[1].Value;
 
         /// <summary>Add, edit (the form fills from the row), delete refused while in use, delete.</summary>
         private static void Catalogue(string page, string table, string button, string[] fields, string idLabel,

@@ -7,32 +7,16 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
 
+using static Sitio.Tests.Pagina;
+
 namespace Sitio.Tests
 {
     public class DirectorioTests
     {
-        private const string P = "ctl00$ContentPlaceHolder1$";
-        private const string C = "ctl00_ContentPlaceHolder1_";
-        private static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACH5BAEAAAAALAAAAAABAAEAAAICRAEAOw==");
         private static readonly byte[] Jpg = { 0xFF, 0xD8, 0xFF, 0xE0, 0, 0x10, 0x4A, 0x46, 0x49, 0x46, 0, 0xFF, 0xD9 };
-
-        private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        private static Dictionary<string, string> Values(params string[] pairs) =>
-            Enumerable.Range(0, pairs.Length / 2).ToDictionary(i => P + pairs[2 * i], i => pairs[2 * i + 1]);
-
-        /// <summary>The grid row (tr) whose cells include that exact text, or null.</summary>
-        private static string Row(Browser b, string text) =>
-            Regex.Matches(b.Html, "<tr>.*?</tr>", RegexOptions.Singleline).Select(m => m.Value).FirstOrDefault(r => r.Contains(">" + text + "<"));
-
-        private static string DeleteTarget(string row) => Regex.Match(row, "__doPostBack\\(&#39;([^&]*\\$lkbBorrar)&#39;").Groups[1].Value;
 
         private static List<string> Names(Browser b) =>
             Regex.Matches(b.Html, "<tr>\\s*<td>\\d+</td><td>([^<]*)</td>").Select(m => WebUtility.HtmlDecode(m.Groups[1].Value)).ToList();
-
-        private static string Selected(Browser b, string list) =>
-            Browser.Attr(Regex.Match(Regex.Match(b.Html, "<select[^>]*name=\"" + Regex.Escape(P + list) + "\".*?</select>", RegexOptions.Singleline).Value,
-                                     "<option selected=\"selected\"[^>]*>").Value, "value");
 
         private static int Id(string sql, params object[] values) => Convert.ToInt32(Db.Scalar(sql, values));
 
@@ -79,7 +63,7 @@ namespace Sitio.Tests
             Assert.Null(Row(b, name));
             row = Row(b, name + "En");
 
-            b.Post(eventTarget: DeleteTarget(row));
+            b.Post(eventTarget: Target(row, "lkbBorrar"));
             Assert.Equal("Directorio " + id + " borrado.", b.Text(C + "lblMensaje"));
             Assert.Null(Row(b, name + "En"));
             Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM serviciosTuristicosTipos WHERE id = @p0", id));
@@ -166,7 +150,7 @@ namespace Sitio.Tests
             string id = Regex.Match(row, "<td>(\\d+)</td>").Groups[1].Value;
             Assert.Contains("href=\"adminSTNuevo.aspx?id=" + id + "\"", row);
             Assert.Contains("confirm(", Browser.Attr(Regex.Match(row, "<a [^>]*lkbBorrar[^>]*>").Value, "onclick"));
-            b.Post(eventTarget: DeleteTarget(row));
+            b.Post(eventTarget: Target(row, "lkbBorrar"));
             Assert.Equal("Servicio Turistico " + id + " borrado.", b.Text(C + "lblMensaje"));
             Assert.DoesNotContain(word + " 12", Names(b));
             Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM serviciosTuristicos WHERE id = @p0", id));

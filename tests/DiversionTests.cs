@@ -6,39 +6,17 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
 
+using static Sitio.Tests.Pagina;
+
 namespace Sitio.Tests
 {
     /// <summary>Entertainment options, places, places of an option and their photos (A8 options 1, 2; A19-A24).</summary>
     public class DiversionTests
     {
-        private const string P = "ctl00$ContentPlaceHolder1$";
-        private const string C = "ctl00_ContentPlaceHolder1_";
-        private static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACH5BAEAAAAALAAAAAABAAEAAAICRAEAOw==");
-
-        private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        private static Dictionary<string, string> Form(params string[] pairs) =>
-            Enumerable.Range(0, pairs.Length / 2).ToDictionary(i => P + pairs[2 * i], i => pairs[2 * i + 1]);
-
-        private static string Row(Browser b, string text) =>
-            Regex.Matches(b.Html, "<tr>.*?</tr>", RegexOptions.Singleline).Select(m => m.Value).FirstOrDefault(r => r.Contains(">" + text + "<"));
-
-        private static string RowId(string row) => Regex.Match(row, "<td>(\\d+)</td>").Groups[1].Value;
-
-        private static string Target(string row, string id) =>
-            Regex.Match(row, "__doPostBack\\(&#39;([^&]*\\$" + id + ")&#39;").Groups[1].Value;
 
         private static string EditLink(string row) => Browser.Attr(Regex.Match(row, "<a [^>]*lnkEditar[^>]*>").Value, "href");
 
         private static string Value(Browser b, string name) => Browser.Attr(b.Tag("input", "name", P + name), "value");
-
-        private static string Selected(Browser b, string name)
-        {
-            var select = Regex.Match(b.Html, "<select[^>]*name=\"" + Regex.Escape(P + name) + "\".*?</select>", RegexOptions.Singleline).Value;
-            return Browser.Attr(Regex.Match(select, "<option selected=\"selected\"[^>]*>").Value, "value");
-        }
-
-        private static int NewId(string sql, params object[] values) => Convert.ToInt32(Db.Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
 
         [Fact]
         public void OptionCreatedWithIconListedSearchedEditedInEnglishAndDeleted()
@@ -52,10 +30,10 @@ namespace Sitio.Tests
             var icono = b.Text(C + "lblIcon");
             Assert.Matches("^iconos/icono_\\d+\\.gif$", icono);
             Assert.True(File.Exists(Path.Combine(Browser.SiteDir, icono)));
-            b.Post(Form("txtNombre", name, "txtSlogan", "Lema", "txtDescripcion", "Texto"), button: P + "btnReg");
+            b.Post(Values("txtNombre", name, "txtSlogan", "Lema", "txtDescripcion", "Texto"), button: P + "btnReg");
             Assert.NotNull(Row(b, name));
 
-            b.Post(Form("txtBuscar", name.Substring(3)), button: P + "btnBuscar");
+            b.Post(Values("txtBuscar", name.Substring(3)), button: P + "btnBuscar");
             var row = Row(b, name);
             string id = RowId(row);
             Assert.Single(Regex.Matches(b.Html, "lkbBorrar&#39;"));
@@ -66,15 +44,15 @@ namespace Sitio.Tests
             Assert.Equal(icono, Browser.Attr(b.Tag("img", "id", C + "imgIcono"), "src"));
 
             b.Get("adminODLista.aspx");
-            b.Post(Form("ddlIdiomas", "ING"), eventTarget: P + "ddlIdiomas");
+            b.Post(Values("ddlIdiomas", "ING"), eventTarget: P + "ddlIdiomas");
             Assert.Null(Row(b, name));
             b.Get("adminODNueva.aspx?id=" + id);
             Assert.Equal("No se encontró el registro", b.Text(C + "lblMensaje"));
-            b.Post(Form("txtNombre", english, "txtSlogan", "Motto"), button: P + "btnReg");
+            b.Post(Values("txtNombre", english, "txtSlogan", "Motto"), button: P + "btnReg");
             Assert.Equal("", b.Text(C + "lblMensaje"));
             b.Get("adminODLista.aspx");
             Assert.NotNull(Row(b, name));
-            b.Post(Form("ddlIdiomas", "ING"), eventTarget: P + "ddlIdiomas");
+            b.Post(Values("ddlIdiomas", "ING"), eventTarget: P + "ddlIdiomas");
             Assert.Equal(id, RowId(Row(b, english)));
 
             b.Post(eventTarget: Target(Row(b, english), "lkbBorrar"));
@@ -92,20 +70,20 @@ namespace Sitio.Tests
             var b = Browser.SignedIn();
             b.Get("adminLugaresNuevo.aspx");
             Assert.Equal("Crear Lugar", b.Text(C + "lblTitulo"));
-            b.Post(Form("ddlEstados", "2"), eventTarget: P + "ddlEstados");
-            b.Post(Form("ddlRegiones", regionId), eventTarget: P + "ddlRegiones");
+            b.Post(Values("ddlEstados", "2"), eventTarget: P + "ddlEstados");
+            b.Post(Values("ddlRegiones", regionId), eventTarget: P + "ddlRegiones");
             Assert.Matches("<option[^>]*value=\"" + municipioId + "\">" + municipio + "<", b.Html);
-            b.Post(Form("txtNombreLugar", name), button: P + "btnMapa", fileField: P + "filMapa", fileName: "mapa.gif", file: Gif);
+            b.Post(Values("txtNombreLugar", name), button: P + "btnMapa", fileField: P + "filMapa", fileName: "mapa.gif", file: Gif);
             var mapa = b.Text(C + "lblMapas");
             Assert.Matches("^fotos/mapa_\\d+\\.gif$", mapa);
             Assert.True(File.Exists(Path.Combine(Browser.SiteDir, mapa)));
-            b.Post(Form("txtUbicacion", "Km 5", "txtDireccion", "Juárez 1", "txtAsentamiento", "Centro", "txtCP", "83000",
+            b.Post(Values("txtUbicacion", "Km 5", "txtDireccion", "Juárez 1", "txtAsentamiento", "Centro", "txtCP", "83000",
                         "txtAreaTel1", "662", "txtTel1", "1234567", "txtAreaTel2", "662", "txtTel2", "7654321",
                         "txtWeb", "http://lugar.mx", "txtEmail", "a@lugar.mx", "txtOrden", "4"), button: P + "btnRegistrar");
             Assert.Equal("Lista de Lugares", b.Text(C + "lblTitulo"));
             Assert.Contains(">" + municipio + "<", Row(b, name));
 
-            b.Post(Form("txtBuscar", name), button: P + "btnBuscar");
+            b.Post(Values("txtBuscar", name), button: P + "btnBuscar");
             var row = Row(b, name);
             string id = RowId(row);
             Assert.Single(Regex.Matches(b.Html, "lkbBorrar&#39;"));
@@ -116,8 +94,8 @@ namespace Sitio.Tests
             Assert.Equal(("1234567", "a@lugar.mx", "4"), (Value(b, "txtTel1"), Value(b, "txtEmail"), Value(b, "txtOrden")));
             Assert.Equal(mapa, Browser.Attr(b.Tag("img", "id", C + "imgMapa"), "src"));
 
-            b.Post(Form("ddlIdiomas", "ING"), eventTarget: P + "ddlIdiomas");
-            b.Post(Form("txtNombreLugar", english), button: P + "btnRegistrar");
+            b.Post(Values("ddlIdiomas", "ING"), eventTarget: P + "ddlIdiomas");
+            b.Post(Values("txtNombreLugar", english), button: P + "btnRegistrar");
             Assert.Equal(id, RowId(Row(b, english)));
             Assert.Null(Row(b, name));
             b.Get("adminLugaresLista.aspx");
@@ -140,7 +118,7 @@ namespace Sitio.Tests
             var b = Browser.SignedIn();
             b.Get("adminLugaresODNuevo.aspx");
             Assert.Equal("Crear Lugar/Actividad", b.Text(C + "lblTitulo"));
-            var form = Form("ddlLugar", placeId, "ddlOD", optionId, "txtSlogan", slogan, "txtDescripcion", "Cañón",
+            var form = Values("ddlLugar", placeId, "ddlOD", optionId, "txtSlogan", slogan, "txtDescripcion", "Cañón",
                             "txtActividades", actividades, "txtTipo", "Aventura", "txtTemporada", "Invierno", "txtDificultad", "Media",
                             "txtDistancia", "5 km", "txtDuracion", "3 h", "txtRequerimientos", "Agua", "txtHorarios", "9 a 17",
                             "txtOrden", "dos");
@@ -150,15 +128,15 @@ namespace Sitio.Tests
             b.Post(form, button: P + "btnRegistrar");
             Assert.Equal("Lista de Lugares/Actividades", b.Text(C + "lblTitulo"));
 
-            b.Post(Form("ddlActividades", otherId), eventTarget: P + "ddlActividades");
+            b.Post(Values("ddlActividades", otherId), eventTarget: P + "ddlActividades");
             Assert.Null(Row(b, place));
-            b.Post(Form("ddlActividades", optionId), eventTarget: P + "ddlActividades");
+            b.Post(Values("ddlActividades", optionId), eventTarget: P + "ddlActividades");
             var row = Row(b, place);
             Assert.Contains(">" + slogan + "<", row);
             string id = RowId(row);
-            b.Post(Form("txtBuscar", "zz" + slogan), button: P + "btnBuscar");
+            b.Post(Values("txtBuscar", "zz" + slogan), button: P + "btnBuscar");
             Assert.Null(Row(b, place));
-            b.Post(Form("txtBuscar", slogan), button: P + "btnBuscar");
+            b.Post(Values("txtBuscar", slogan), button: P + "btnBuscar");
             Assert.Equal(id, RowId(Row(b, place)));
 
             b.Get(EditLink(row));
@@ -167,8 +145,8 @@ namespace Sitio.Tests
             Assert.Equal(actividades, b.Text(C + "txtActividades"));
             Assert.Equal(("Actualizar", "2", "Invierno"), (Value(b, "btnRegistrar"), Value(b, "txtOrden"), Value(b, "txtTemporada")));
             Assert.Equal("WEBOpcionesDiversionDetalle.aspx?id=" + id + "&idioma=ESP", Browser.Attr(b.Tag("a", "id", C + "lnkMostrar"), "href"));
-            b.Post(Form("txtSlogan", slogan + "2"), button: P + "btnRegistrar");
-            b.Post(Form("ddlActividades", optionId), eventTarget: P + "ddlActividades");
+            b.Post(Values("txtSlogan", slogan + "2"), button: P + "btnRegistrar");
+            b.Post(Values("ddlActividades", optionId), eventTarget: P + "ddlActividades");
             row = Row(b, slogan + "2");
             Assert.Equal(id, RowId(row));
 
@@ -191,11 +169,11 @@ namespace Sitio.Tests
             Assert.Equal(2, fotos.Count);
             Assert.All(fotos, f => Assert.True(File.Exists(Path.Combine(Browser.SiteDir, "fotos", f.File))));
 
-            b.Post(Form("lbxFotos", fotos[1].Id), button: P + "btnDefault");
+            b.Post(Values("lbxFotos", fotos[1].Id), button: P + "btnDefault");
             Assert.Equal("Foto establecida como predeterminada", b.Text(C + "lblMensaje"));
             Assert.Equal(fotos[1].Id, Db.Scalar("SELECT id FROM " + table + " WHERE " + column + " = @p0 AND predeterminada = 1", id).ToString());
 
-            b.Post(Form("lbxFotos", fotos[0].Id), button: P + "btnQuitar");
+            b.Post(Values("lbxFotos", fotos[0].Id), button: P + "btnQuitar");
             Assert.Equal("Foto borrada exitosamente.", b.Text(C + "lblMensaje"));
             Assert.DoesNotContain(">" + fotos[0].File + "<", b.Html);
             Assert.Contains(">" + fotos[1].File + "<", b.Html);

@@ -4,28 +4,21 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
+using static Sitio.Tests.Pagina;
+
 namespace Sitio.Tests
 {
     public class FichasTests
     {
-        private const string P = "ctl00$ContentPlaceHolder1$";
-        private const string C = "ctl00_ContentPlaceHolder1_";
         private const string BadNumber = "Input string was not in a correct format.";
 
-        private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        private static Dictionary<string, string> Values(params string[] pairs) =>
-            Enumerable.Range(0, pairs.Length / 2).ToDictionary(i => P + pairs[2 * i], i => pairs[2 * i + 1]);
-
-        private static int Insert(string sql, params object[] values) => Convert.ToInt32(Db.Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
-
         private static int Entry(int tipo, int? categoria = null) =>
-            Insert("INSERT INTO serviciosTuristicos (idioma, servTurTipoId, nombre, categoriaId) VALUES ('ESP', @p0, @p1, @p2)", tipo, Unique("Ficha"), categoria);
+            NewId("INSERT INTO serviciosTuristicos (idioma, servTurTipoId, nombre, categoriaId) VALUES ('ESP', @p0, @p1, @p2)", tipo, Unique("Ficha"), categoria);
 
         private static int Item(string table, int tipo) =>
-            Insert("INSERT INTO " + table + " (nombreEsp, servTurTipoId) VALUES (@p0, @p1)", Unique("Item"), tipo);
+            NewId("INSERT INTO " + table + " (nombreEsp, servTurTipoId) VALUES (@p0, @p1)", Unique("Item"), tipo);
 
-        private static int Card() => Insert("INSERT INTO tarjetasCredito (nombre) VALUES (@p0)", Unique("Tarjeta"));
+        private static int Card() => NewId("INSERT INTO tarjetasCredito (nombre) VALUES (@p0)", Unique("Tarjeta"));
 
         /// <summary>The name of the check box of that list whose value is the item's id; checking it posts that value.</summary>
         private static string Box(Browser b, string list, int id) =>
@@ -36,9 +29,6 @@ namespace Sitio.Tests
         private static bool Checked(Browser b, string name) => b.Tag("input", "name", name).Contains("checked=\"checked\"");
 
         private static string Value(Browser b, string field) => Browser.Attr(b.Tag("input", "name", P + field), "value") ?? "";
-
-        private static string Row(Browser b, string text) =>
-            Regex.Matches(b.Html, "<tr>.*?</tr>", RegexOptions.Singleline).Select(m => m.Value).FirstOrDefault(r => r.Contains(">" + text + "<"));
 
         [Fact]
         public void HotelSheetIsSavedAndComesBackWhenOpenedOrChosen()

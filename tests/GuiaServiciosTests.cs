@@ -5,20 +5,20 @@ using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 
+using static Sitio.Tests.Pagina;
+
 namespace Sitio.Tests
 {
     public class GuiaServiciosTests
     {
         private static readonly string U = Guid.NewGuid().ToString("N").Substring(0, 6);
 
-        private static int Id(string sql, params object[] values) => Convert.ToInt32(Db.Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
-
         /// <summary>A directory entry in ESP and, when nombreIng is given, in ING under the same id.</summary>
         private static int Entrada(int tipo, string nombre, string nombreIng = null, object categoria = null, object municipio = null)
         {
             const string sql = "INSERT INTO serviciosTuristicos (id, idioma, servTurTipoId, nombre, categoriaId, municipioId, direccion, tel1Area, telefono1, web, email, logotipo, descripcionEsp) " +
                                "VALUES (NULLIF(@p0, 0), @p1, @p2, @p3, @p4, @p5, 'Calle 5', '635', '4560000', 'www.sierra.com.mx/reservas', 'info@sierra.mx', 'logos/h.gif', @p3)";
-            int id = Id(sql, 0, "ESP", tipo, nombre, categoria, municipio);
+            int id = NewId(sql, 0, "ESP", tipo, nombre, categoria, municipio);
             if (nombreIng != null) Db.Query(sql, id, "ING", tipo, nombreIng, categoria, municipio);
             return id;
         }
@@ -38,7 +38,7 @@ namespace Sitio.Tests
         [Fact]
         public void GuideListsActiveTypesLinkingToTheirListsInBothLanguages()
         {
-            int tipo = Id("INSERT INTO serviciosTuristicosTipos (idioma, nombre, icono, activo) VALUES ('ESP', @p0, 'iconos/t.gif', 1)", "Campamentos " + U);
+            int tipo = NewId("INSERT INTO serviciosTuristicosTipos (idioma, nombre, icono, activo) VALUES ('ESP', @p0, 'iconos/t.gif', 1)", "Campamentos " + U);
             Db.Query("INSERT INTO serviciosTuristicosTipos (id, idioma, nombre, icono, activo) VALUES (@p0, 'ING', @p1, 'iconos/t.gif', 1)", tipo, "Camps " + U);
             Db.Query("INSERT INTO serviciosTuristicosTipos (idioma, nombre, icono, activo) VALUES ('ESP', @p0, 'iconos/t.gif', 0)", "Inactivo " + U);
             foreach (var (idioma, nombre, guia) in new[] { ("ESP", "Campamentos ", "esp"), ("ING", "Camps ", "ing") })
@@ -57,10 +57,10 @@ namespace Sitio.Tests
         [Fact]
         public void HotelListFiltersByRegionMunicipalityAndCategoryAndOpensTheDetail()
         {
-            int region = Id("INSERT INTO regiones (nombreEsp, nombreIng) VALUES (@p0, @p1)", "Sierra " + U, "Mountains " + U);
-            int creel = Id("INSERT INTO municipios (nombre, regionId) VALUES (@p0, @p1)", "Creel " + U, region);
-            int bocoyna = Id("INSERT INTO municipios (nombre, regionId) VALUES (@p0, @p1)", "Bocoyna " + U, region);
-            int cinco = Id("INSERT INTO serviciosTuristicosCategorias (nombreEsp, nombreIng, icono, servTurTipoId, orden) VALUES (@p0, @p1, 'iconos/5.gif', 8, 5)", "Cinco " + U, "Five " + U);
+            int region = NewId("INSERT INTO regiones (nombreEsp, nombreIng) VALUES (@p0, @p1)", "Sierra " + U, "Mountains " + U);
+            int creel = NewId("INSERT INTO municipios (nombre, regionId) VALUES (@p0, @p1)", "Creel " + U, region);
+            int bocoyna = NewId("INSERT INTO municipios (nombre, regionId) VALUES (@p0, @p1)", "Bocoyna " + U, region);
+            int cinco = NewId("INSERT INTO serviciosTuristicosCategorias (nombreEsp, nombreIng, icono, servTurTipoId, orden) VALUES (@p0, @p1, 'iconos/5.gif', 8, 5)", "Cinco " + U, "Five " + U);
             Entrada(8, "Hotel A " + U, "Hotel A en " + U, cinco, creel);
             Entrada(8, "Hotel B " + U, "Hotel B en " + U, null, bocoyna);
 
@@ -130,19 +130,19 @@ namespace Sitio.Tests
 
         private static void Lista(string tabla, string columna, int entrada, int tipo, string esp, string ing) =>
             Db.Query($"INSERT INTO {tabla} (servicioTuristicoId, {columna}) VALUES (@p0, @p1)", entrada,
-                Id($"INSERT INTO {(columna == "servicioId" ? "servicios" : "equipamiento")} (nombreEsp, nombreIng, servTurTipoId) VALUES (@p0, @p1, @p2)", esp, ing, tipo));
+                NewId($"INSERT INTO {(columna == "servicioId" ? "servicios" : "equipamiento")} (nombreEsp, nombreIng, servTurTipoId) VALUES (@p0, @p1, @p2)", esp, ing, tipo));
 
         [Fact]
         public void HotelDetailShowsDataPhotosRoomsServicesCardsAndEventRoomsInBothLanguages()
         {
-            int cat = Id("INSERT INTO serviciosTuristicosCategorias (nombreEsp, icono, servTurTipoId) VALUES (@p0, 'iconos/4.gif', 8)", "Cuatro " + U);
-            int mun = Id("INSERT INTO municipios (nombre, regionId) VALUES (@p0, @p1)", "Parral " + U,
-                Id("INSERT INTO regiones (nombreEsp, estadoId) VALUES (@p0, 1)", "Sur " + U));
+            int cat = NewId("INSERT INTO serviciosTuristicosCategorias (nombreEsp, icono, servTurTipoId) VALUES (@p0, 'iconos/4.gif', 8)", "Cuatro " + U);
+            int mun = NewId("INSERT INTO municipios (nombre, regionId) VALUES (@p0, @p1)", "Parral " + U,
+                NewId("INSERT INTO regiones (nombreEsp, estadoId) VALUES (@p0, 1)", "Sur " + U));
             int h = Entrada(8, "Hotel Real " + U, "Royal Hotel " + U, cat, mun);
             Db.Query("INSERT INTO hotelesEstadisticas (servicioTuristicoId, cuartosTotales, cuartosSencillos, cuartosDobles) VALUES (@p0, 30, 10, 20)", h);
             Lista("serviciosTuristicosEquipamiento", "equipamientoId", h, 8, "Televisión " + U, "TV " + U);
             Lista("serviciosTuristicosServicios", "servicioId", h, 8, "Alberca " + U, "Pool " + U);
-            Db.Query("INSERT INTO serviciosTuristicosTarjetasCredito VALUES (@p0, @p1)", h, Id("INSERT INTO tarjetasCredito (nombre) VALUES (@p0)", "Visa " + U));
+            Db.Query("INSERT INTO serviciosTuristicosTarjetasCredito VALUES (@p0, @p1)", h, NewId("INSERT INTO tarjetasCredito (nombre) VALUES (@p0)", "Visa " + U));
             Db.Query("INSERT INTO salones (servTurId, nombre, m2, auditorio) VALUES (@p0, @p1, 200, 150)", h, "Salón Real " + U);
             Db.Query("INSERT INTO serviciosTuristicosFotos (servTurId, foto, predeterminada) VALUES (@p0, 'a.jpg', 0), (@p0, 'b.jpg', 1)", h);
 
