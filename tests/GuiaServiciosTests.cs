@@ -14,12 +14,12 @@ namespace Sitio.Tests
         private static readonly string U = Guid.NewGuid().ToString("N").Substring(0, 6);
 
         /// <summary>A directory entry in ESP and, when nombreIng is given, in ING under the same id.</summary>
-        private static int Entrada(int tipo, string nombre, string nombreIng = null, object categoria = null, object municipio = null)
+        private static int Entrada(int tipo, string nombre, string nombreIng = null, object categoria = null, object municipio = null, object zona = null, bool distintivos = false)
         {
-            const string sql = "INSERT INTO serviciosTuristicos (id, idioma, servTurTipoId, nombre, categoriaId, municipioId, direccion, tel1Area, telefono1, web, email, logotipo, descripcionEsp) " +
-                               "VALUES (NULLIF(@p0, 0), @p1, @p2, @p3, @p4, @p5, 'Calle 5', '635', '4560000', 'www.sierra.com.mx/reservas', 'info@sierra.mx', 'logos/h.gif', @p3)";
-            int id = NewId(sql, 0, "ESP", tipo, nombre, categoria, municipio);
-            if (nombreIng != null) Db.Query(sql, id, "ING", tipo, nombreIng, categoria, municipio);
+            const string sql = "INSERT INTO serviciosTuristicos (id, idioma, servTurTipoId, nombre, categoriaId, municipioId, zonaId, distintivoM, distintivoH, direccion, tel1Area, telefono1, web, email, logotipo, descripcionEsp) " +
+                               "VALUES (NULLIF(@p0, 0), @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p7, 'Calle 5', '635', '4560000', 'www.sierra.com.mx/reservas', 'info@sierra.mx', 'logos/h.gif', @p3)";
+            int id = NewId(sql, 0, "ESP", tipo, nombre, categoria, municipio, zona, distintivos);
+            if (nombreIng != null) Db.Query(sql, id, "ING", tipo, nombreIng, categoria, municipio, zona, distintivos);
             return id;
         }
 
@@ -61,15 +61,17 @@ namespace Sitio.Tests
             int creel = NewId("INSERT INTO municipios (nombre, regionId) VALUES (@p0, @p1)", "Creel " + U, region);
             int bocoyna = NewId("INSERT INTO municipios (nombre, regionId) VALUES (@p0, @p1)", "Bocoyna " + U, region);
             int cinco = NewId("INSERT INTO serviciosTuristicosCategorias (nombreEsp, nombreIng, icono, servTurTipoId, orden) VALUES (@p0, @p1, 'iconos/5.gif', 8, 5)", "Cinco " + U, "Five " + U);
-            Entrada(8, "Hotel A " + U, "Hotel A en " + U, cinco, creel);
-            Entrada(8, "Hotel B " + U, "Hotel B en " + U, null, bocoyna);
+            int barrancas = NewId("INSERT INTO zonas (regionId, nombreEsp, nombreIng) VALUES (@p0, @p1, @p2)", region, "Barrancas " + U, "Canyons " + U);
+            int bosque = NewId("INSERT INTO zonas (regionId, nombreEsp, nombreIng) VALUES (@p0, @p1, @p2)", region, "Bosque " + U, "Forest " + U);
+            Entrada(8, "Hotel A " + U, "Hotel A en " + U, cinco, creel, barrancas);
+            Entrada(8, "Hotel B " + U, "Hotel B en " + U, null, bocoyna, bosque);
 
             var b = new Browser();
             b.Get("WEBServiciosTuristicosLista.aspx?id=8&idioma=ESP");
             Assert.Equal("Región", b.Text("lblRegiones"));
             Assert.Equal("Categoría", b.Text("lblCategoria"));
             Assert.NotNull(b.Text("lblMunicipios"));
-            Assert.Null(b.Text("ddlZonas"));
+            Assert.Equal("Zona", b.Text("lblZonas"));
             Assert.Contains("Sierra " + U, Opciones(b, "ddlRegiones"));
             Assert.Contains("Cinco " + U, Opciones(b, "ddlCategorias"));
 
@@ -77,6 +79,10 @@ namespace Sitio.Tests
             Assert.Equal(new[] { "Todos / All", "Bocoyna " + U, "Creel " + U }, Opciones(b, "ddlMunicipios"));
             Assert.Equal("2", b.Text("lblTotalRegistros"));
             Assert.Equal(new[] { "Hotel A " + U, "Hotel B " + U }, Filas(b));
+            Assert.Equal(new[] { "Todas", "Barrancas " + U, "Bosque " + U }, Opciones(b, "ddlZonas"));
+            b.Post(new Dictionary<string, string> { ["ddlZonas"] = bosque.ToString() }, eventTarget: "ddlZonas");
+            Assert.Equal(new[] { "Hotel B " + U }, Filas(b));
+            b.Post(new Dictionary<string, string> { ["ddlZonas"] = "0" }, eventTarget: "ddlZonas");
             Assert.Equal("Más información", b.Text("grdLista_ctl01_lkbDetalle_0"));
             Assert.Contains("src=\"iconos/5.gif\"", b.Html);
 
@@ -89,7 +95,14 @@ namespace Sitio.Tests
             b.Get($"WEBServiciosTuristicosLista.aspx?id=8&idioma=ING&regionId={region}&categoriaId={cinco}");
             Assert.Equal("Region", b.Text("lblRegiones"));
             Assert.Equal("Category", b.Text("lblCategoria"));
+            Assert.Equal("Zone", b.Text("lblZonas"));
+            Assert.Equal("All", Opciones(b, "ddlZonas")[0]);
+            Assert.Contains("Forest " + U, Opciones(b, "ddlZonas"));
             Assert.Equal(new[] { "Hotel A en " + U }, Filas(b));
+            b.Post(new Dictionary<string, string> { ["ddlCategorias"] = "0" }, eventTarget: "ddlCategorias");
+            b.Post(new Dictionary<string, string> { ["ddlZonas"] = bosque.ToString() }, eventTarget: "ddlZonas");
+            Assert.Equal(new[] { "Hotel B en " + U }, Filas(b));
+            b.Get($"WEBServiciosTuristicosLista.aspx?id=8&idioma=ING&regionId={region}&categoriaId={cinco}");
             Assert.Equal("More information", b.Text("grdLista_ctl01_lkbDetalle_0"));
             b.Post(eventTarget: "grdLista$ctl01$lkbDetalle");
             Assert.Equal("Hotel A en " + U, b.Text("lblServicioTuristicoNombre"));
@@ -121,6 +134,14 @@ namespace Sitio.Tests
             b.Post(new Dictionary<string, string> { [Nombre(b, "ddlPaginas")] = "3" }, eventTarget: Nombre(b, "ddlPaginas"));
             Ver($"Pag {U} 21", "3");
             Assert.Equal(3, Filas(b).Count);
+
+            Assert.Null(b.Tag("img", "id", "imgDistintivoM"));
+
+            Entrada(13, "Asador " + U, distintivos: true);
+            Entrada(13, "Bistro " + U);
+            b.Get("WEBServiciosTuristicosLista.aspx?id=13&idioma=ESP");
+            Assert.Equal("iconos/distintivo_m.gif", Browser.Attr(b.Tag("img", "id", "imgDistintivoM"), "src"));
+            Assert.Equal("iconos/distintivo_h.gif", Browser.Attr(b.Tag("img", "id", "imgDistintivoH"), "src"));
 
             b.Get("WEBServiciosTuristicosLista.aspx?id=9&idioma=ESP");
             Assert.Equal("Categoría", b.Text("lblCategoria"));

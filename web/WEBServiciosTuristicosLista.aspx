@@ -23,10 +23,14 @@
             <asp:DropDownList ID="ddlRegiones" runat="server" AutoPostBack="true" Visible="false" OnSelectedIndexChanged="ddlRegiones_SelectedIndexChanged" />
             <asp:Label ID="lblMunicipios" runat="server" Text="Municipio / Municipality" Visible="false" />
             <asp:DropDownList ID="ddlMunicipios" runat="server" AutoPostBack="true" Visible="false" OnSelectedIndexChanged="ddlMunicipios_SelectedIndexChanged" />
-            <asp:Label ID="lblZonas" runat="server" Text="Zona" Visible="false" />
-            <asp:DropDownList ID="ddlZonas" runat="server" AutoPostBack="true" Visible="false" OnSelectedIndexChanged="ddlZonas_SelectedIndexChanged" />
+            <asp:Label ID="lblZonas" runat="server" Text="Zona" />
+            <asp:DropDownList ID="ddlZonas" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlZonas_SelectedIndexChanged" />
             <asp:Label ID="lblCategoria" runat="server" Text="Categoría" Visible="false" />
             <asp:DropDownList ID="ddlCategorias" runat="server" AutoPostBack="true" Visible="false" OnSelectedIndexChanged="ddlCategorias_SelectedIndexChanged" />
+        </div>
+        <div>
+            <% if (distintivoM) { %><img id="imgDistintivoM" src="iconos/distintivo_m.gif" alt="Distintivo M" /><% } %>
+            <% if (distintivoH) { %><img id="imgDistintivoH" src="iconos/distintivo_h.gif" alt="Distintivo H" /><% } %>
         </div>
         <div>Total: <asp:Label ID="lblTotalRegistros" runat="server" /></div>
         <asp:GridView ID="grdLista" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10" ShowHeader="false"

@@ -189,9 +189,9 @@ public partial class WEBServiciosTuristicosLista : System.Web.UI.Page
         // no rows.
         if (lblServTurTipoId.Text == "13" && dtServTur.Rows.Count > 0)
         {
-            if (dtServTur.Rows[0]["distintivoM"].ToString() == "true")
+            if (dtServTur.Rows[0]["distintivoM"].ToString().ToLower() == "true")
                 distintivoM = true;
-            if (dtServTur.Rows[0]["distintivoH"].ToString() == "true")
+            if (dtServTur.Rows[0]["distintivoH"].ToString().ToLower() == "true")
                 distintivoH = true;
         }
     }
