@@ -163,6 +163,7 @@ namespace Sitio.Tests
 
             b.Get(Browser.Attr(Regex.Match(row, "<a [^>]*hlEditar[^>]*>").Value, "href"));
             Assert.Equal("Editando municipio " + name, b.Text(C + "lblEditando"));
+            Assert.NotNull(Row(b, name));
             b.Post(button: P + "btnMapa1", fileField: P + "filMapa1", fileName: "ubicacion.gif", file: Gif);
             var mapa1 = b.Text(C + "lblMapa1");
             b.Post(button: P + "btnMapa2", fileField: P + "filMapa2", fileName: "carretero.gif", file: Gif);
@@ -178,6 +179,9 @@ namespace Sitio.Tests
             row = Row(b, name + "2");
             Assert.Contains("src=\"" + mapa2 + "\"", row);
             Assert.Contains("src=\"img/na.gif\"", row);
+            b.Post(new Dictionary<string, string> { [P + "txtMunicipio"] = name + "3" }, button: P + "btnGuardarMunicipio");
+            Assert.NotEqual(id, RowId(Row(b, name + "3")));
+            Assert.Contains("src=\"" + mapa2 + "\"", Row(b, name + "2"));
 
             b.Get(Browser.Attr(Regex.Match(row, "<a [^>]*hlEditar[^>]*>").Value, "href"));
             b.Post(eventTarget: P + "lnkFotos");
@@ -186,6 +190,8 @@ namespace Sitio.Tests
 
             b = Browser.SignedIn();
             b.Get("adminCatMunicipios.aspx");
+            b.Post(button: P + "btnBorraMapaCarretero");
+            b.Post(button: P + "btnBorrarMapaUbucacion");
             b.Post(new Dictionary<string, string> { [P + "ddlRegiones"] = regionId }, eventTarget: P + "ddlRegiones");
             b.Post(eventTarget: Target(Row(b, name + "2"), "lkbBorrar"));
             Assert.Equal("Municipio " + id + " borrado.", b.Text(C + "lblMensaje"));

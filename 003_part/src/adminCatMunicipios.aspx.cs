@@ -26,12 +26,14 @@ public partial class adminCatMunicipios : System.Web.UI.Page
             Server.Transfer("Conexion.aspx");
         }
 
-        // id and region come from the query string on every request, so a value set in
-        // lblMunicipioId during a postback is overwritten whenever the URL carries an id.
-        lblMunicipioId.Text = Request.Params["id"] == null ? string.Empty : HttpUtility.HtmlEncode(Request.Params["id"]);
-        lblRegionId.Text = Request.Params["region"] == null ? string.Empty : HttpUtility.HtmlEncode(Request.Params["region"]);
         if (!Page.IsPostBack)
         {
+            // The region list is bound before the region from the URL is set and read.
+            ddlRegiones.DataBind();
+            // id and region come from the query string on the first load only, so a value set in
+            // lblMunicipioId during a postback is kept.
+            lblMunicipioId.Text = Request.Params["id"] == null ? string.Empty : HttpUtility.HtmlEncode(Request.Params["id"]);
+            lblRegionId.Text = Request.Params["region"] == null ? string.Empty : HttpUtility.HtmlEncode(Request.Params["region"]);
             if (lblMunicipioId.Text != string.Empty)
             {
                 CargaMunicipiosPorId();
