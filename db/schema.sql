@@ -1780,13 +1780,9 @@ BEGIN
     SELECT e.id, e.nombre FROM estados e ORDER BY e.nombre;
 END //
 
--- With no state chosen yet (a place opened for editing binds the regions before the states), the place's state.
-CREATE PROCEDURE dsDiversionRegiones(IN estadoId VARCHAR(20), IN lugarId VARCHAR(20))
+CREATE PROCEDURE dsDiversionRegiones(IN estadoId VARCHAR(20))
 BEGIN
-    SELECT r.id, r.nombreEsp AS nombre FROM regiones r
-    WHERE r.estadoId = IF(estadoId <> '', estadoId, (SELECT e.estadoId FROM lugares l JOIN municipios m ON m.id = l.municipioId
-                                         JOIN regiones e ON e.id = m.regionId WHERE l.id = lugarId LIMIT 1))
-    ORDER BY r.nombreEsp;
+    SELECT r.id, r.nombreEsp AS nombre FROM regiones r WHERE r.estadoId = estadoId ORDER BY r.nombreEsp;
 END //
 
 CREATE PROCEDURE dsDiversionMunicipios(IN regionId INT)
@@ -1794,17 +1790,17 @@ BEGIN
     SELECT m.id, m.nombre FROM municipios m WHERE m.regionId = regionId ORDER BY m.nombre;
 END //
 
--- Every place and every option, named in the language when it has that text (a place of an option
--- keeps its place and option whatever language it is edited in).
-CREATE PROCEDURE dsDiversionLugaresTodos(IN idioma CHAR(3))
+-- Every place and every option, named in Spanish where it has that text; the lists don't follow the
+-- form's language, so a place of an option keeps its place and option whatever language it is edited in.
+CREATE PROCEDURE dsDiversionLugaresTodos()
 BEGIN
-    SELECT l.id, (SELECT n.nombre FROM lugares n WHERE n.id = l.id ORDER BY n.idioma = idioma DESC, n.idioma = 'ESP' DESC LIMIT 1) AS lugar
+    SELECT l.id, (SELECT n.nombre FROM lugares n WHERE n.id = l.id ORDER BY n.idioma = 'ESP' DESC LIMIT 1) AS lugar
     FROM lugares l GROUP BY l.id ORDER BY lugar;
 END //
 
-CREATE PROCEDURE dsDiversionODTodas(IN idioma CHAR(3))
+CREATE PROCEDURE dsDiversionODTodas()
 BEGIN
-    SELECT o.id, (SELECT n.nombre FROM opcionesDiversion n WHERE n.id = o.id ORDER BY n.idioma = idioma DESC, n.idioma = 'ESP' DESC LIMIT 1) AS nombre
+    SELECT o.id, (SELECT n.nombre FROM opcionesDiversion n WHERE n.id = o.id ORDER BY n.idioma = 'ESP' DESC LIMIT 1) AS nombre
     FROM opcionesDiversion o GROUP BY o.id ORDER BY nombre;
 END //
 

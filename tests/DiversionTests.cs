@@ -43,17 +43,16 @@ namespace Sitio.Tests
             Assert.Equal("Editar Actividad", b.Text(C + "lblTitulo"));
             Assert.Equal(icono, Browser.Attr(b.Tag("img", "id", C + "imgIcono"), "src"));
 
-            b.Get("adminODLista.aspx");
             b.Post(Values("ddlIdiomas", "ING"), eventTarget: P + "ddlIdiomas");
-            Assert.Null(Row(b, name));
-            b.Get("adminODNueva.aspx?id=" + id);
             Assert.Equal("No se encontró el registro", b.Text(C + "lblMensaje"));
             b.Post(Values("txtNombre", english, "txtSlogan", "Motto"), button: P + "btnReg");
             Assert.Equal("", b.Text(C + "lblMensaje"));
+            Assert.Equal(icono, Db.Scalar("SELECT icono FROM opcionesDiversion WHERE id = @p0 AND idioma = 'ING'", id));
             b.Get("adminODLista.aspx");
+            Assert.Equal(id, RowId(Row(b, english)));
+            b.Post(Values("ddlIdiomas", "ESP"), eventTarget: P + "ddlIdiomas");
             Assert.NotNull(Row(b, name));
             b.Post(Values("ddlIdiomas", "ING"), eventTarget: P + "ddlIdiomas");
-            Assert.Equal(id, RowId(Row(b, english)));
 
             b.Post(eventTarget: Target(Row(b, english), "lkbBorrar"));
             Assert.Equal("Actividad " + id + " borrada.", b.Text(C + "lblMensaje"));
@@ -67,6 +66,9 @@ namespace Sitio.Tests
             string region = Unique("Reg"), municipio = Unique("Mun"), name = Unique("Lug"), english = name + "En";
             var regionId = NewId("INSERT INTO regiones (nombreEsp, estadoId) VALUES (@p0, 2)", region).ToString();
             var municipioId = NewId("INSERT INTO municipios (nombre, regionId) VALUES (@p0, @p1)", municipio, regionId).ToString();
+            // A region and a municipality that come first in their lists.
+            Db.Query("INSERT INTO municipios (nombre, regionId) VALUES (@p0, @p1)", "0" + municipio, regionId);
+            Db.Query("INSERT INTO regiones (nombreEsp, estadoId) VALUES (@p0, 2)", "0" + region);
             var b = Browser.SignedIn();
             b.Get("adminLugaresNuevo.aspx");
             Assert.Equal("Crear Lugar", b.Text(C + "lblTitulo"));
@@ -79,7 +81,7 @@ namespace Sitio.Tests
             Assert.True(File.Exists(Path.Combine(Browser.SiteDir, mapa)));
             b.Post(Values("txtUbicacion", "Km 5", "txtDireccion", "Juárez 1", "txtAsentamiento", "Centro", "txtCP", "83000",
                         "txtAreaTel1", "662", "txtTel1", "1234567", "txtAreaTel2", "662", "txtTel2", "7654321",
-                        "txtWeb", "http://lugar.mx", "txtEmail", "a@lugar.mx", "txtOrden", "4"), button: P + "btnRegistrar");
+                        "txtWeb", "http://lugar.mx", "txtEmail", "a@lugar.mx", "txtOrden", "4", "ddlMunicipios", municipioId), button: P + "btnRegistrar");
             Assert.Equal("Lista de Lugares", b.Text(C + "lblTitulo"));
             Assert.Contains(">" + municipio + "<", Row(b, name));
 
@@ -95,8 +97,12 @@ namespace Sitio.Tests
             Assert.Equal(mapa, Browser.Attr(b.Tag("img", "id", C + "imgMapa"), "src"));
 
             b.Post(Values("ddlIdiomas", "ING"), eventTarget: P + "ddlIdiomas");
+            b.Post(button: P + "btnMapa", fileField: P + "filMapa", fileName: "mapa.gif", file: Gif);
+            b.Post(button: P + "btnMapa", fileField: P + "filMapa", fileName: "mapa.gif", file: Gif);
+            Assert.Equal(("2", regionId, municipioId), (Selected(b, "ddlEstados"), Selected(b, "ddlRegiones"), Selected(b, "ddlMunicipios")));
             b.Post(Values("txtNombreLugar", english), button: P + "btnRegistrar");
             Assert.Equal(id, RowId(Row(b, english)));
+            Assert.Equal(2L, Db.Scalar("SELECT COUNT(*) FROM lugares WHERE id = @p0 AND municipioId = @p1", id, municipioId));
             Assert.Null(Row(b, name));
             b.Get("adminLugaresLista.aspx");
             Assert.Equal(id, RowId(Row(b, name)));
@@ -110,10 +116,11 @@ namespace Sitio.Tests
         [Fact]
         public void PlaceOfAnOptionCreatedListedByActivityAndSearchEditedAndDeleted()
         {
-            string option = Unique("AOpc"), other = Unique("AOtra"), place = Unique("Lug"), slogan = Unique("Lema");
+            string option = Unique("AOpc"), other = Unique("0Otra"), place = Unique("Lug"), slogan = Unique("Lema");
             var optionId = NewId("INSERT INTO opcionesDiversion (idioma, nombre, activo) VALUES ('ESP', @p0, 1)", option).ToString();
             var otherId = NewId("INSERT INTO opcionesDiversion (idioma, nombre, activo) VALUES ('ESP', @p0, 1)", other).ToString();
             var placeId = NewId("INSERT INTO lugares (idioma, municipioId, nombre) VALUES ('ESP', 1, @p0)", place).ToString();
+            Db.Query("INSERT INTO lugares (idioma, municipioId, nombre) VALUES ('ESP', 1, @p0)", "0" + place);
             const string actividades = "Caminata•Rapel•Observación de aves";
             var b = Browser.SignedIn();
             b.Get("adminLugaresODNuevo.aspx");
@@ -149,6 +156,14 @@ namespace Sitio.Tests
             b.Post(Values("ddlActividades", optionId), eventTarget: P + "ddlActividades");
             row = Row(b, slogan + "2");
             Assert.Equal(id, RowId(row));
+
+            b.Get(EditLink(row));
+            b.Post(Values("ddlIdiomas", "ING"), eventTarget: P + "ddlIdiomas");
+            b.Post(Values("txtSlogan", "Motto"), button: P + "btnRegistrar");
+            Assert.Equal(placeId + "/" + optionId, Db.Scalar("SELECT CONCAT(lugarId, '/', opciondiversionId) FROM lugaresOpcionesDiversion WHERE id = @p0 AND idioma = 'ING'", id));
+            b.Get("adminLugaresODLista.aspx");
+            b.Post(Values("ddlActividades", optionId), eventTarget: P + "ddlActividades");
+            row = Row(b, slogan + "2");
 
             b.Post(eventTarget: Target(row, "lkbBorrar"));
             Assert.Equal("Lugar " + id + " borrado.", b.Text(C + "lblMensaje"));

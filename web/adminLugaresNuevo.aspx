@@ -69,7 +69,6 @@
         SelectCommand="dsDiversionRegiones" SelectCommandType="StoredProcedure">
         <SelectParameters>
             <asp:ControlParameter Name="estadoId" ControlID="ddlEstados" PropertyName="SelectedValue" Type="String" ConvertEmptyStringToNull="false" />
-            <asp:QueryStringParameter Name="lugarId" QueryStringField="id" Type="String" DefaultValue="0" />
         </SelectParameters>
     </asp:SqlDataSource>
     <asp:SqlDataSource ID="dsMunicipios" runat="server" ConnectionString="<%$ ConnectionStrings:cadcon %>"

@@ -47,15 +47,7 @@
     </table>
     <asp:Label ID="lblMensaje" runat="server" ForeColor="Red" />
     <asp:SqlDataSource ID="dsLugares" runat="server" ConnectionString="<%$ ConnectionStrings:cadcon %>"
-        SelectCommand="dsDiversionLugaresTodos" SelectCommandType="StoredProcedure">
-        <SelectParameters>
-            <asp:ControlParameter Name="idioma" ControlID="ddlIdiomas" PropertyName="SelectedValue" Type="String" />
-        </SelectParameters>
-    </asp:SqlDataSource>
+        SelectCommand="dsDiversionLugaresTodos" SelectCommandType="StoredProcedure" />
     <asp:SqlDataSource ID="dsOD" runat="server" ConnectionString="<%$ ConnectionStrings:cadcon %>"
-        SelectCommand="dsDiversionODTodas" SelectCommandType="StoredProcedure">
-        <SelectParameters>
-            <asp:ControlParameter Name="idioma" ControlID="ddlIdiomas" PropertyName="SelectedValue" Type="String" />
-        </SelectParameters>
-    </asp:SqlDataSource>
+        SelectCommand="dsDiversionODTodas" SelectCommandType="StoredProcedure" />
 </asp:Content>

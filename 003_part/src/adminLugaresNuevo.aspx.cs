@@ -122,7 +122,8 @@ public class adminLugaresNuevo : System.Web.UI.Page
 
             // State, region and municipality must be set in this order: each list is rebound from
             // its parent's selection before its own value can be chosen, otherwise the saved value
-            // would not be among the items.
+            // would not be among the items. The state list itself is bound first.
+            ddlEstados.DataBind();
             ddlEstados.SelectedValue = (dtLugares.Rows[0]["estadoId"] == null) ? string.Empty : Convert.ToString(dtLugares.Rows[0]["estadoId"]);
             ddlEstados_SelectedIndexChanged(ddlEstados, null);
             ddlRegiones.SelectedValue = (dtLugares.Rows[0]["regionId"] == null) ? string.Empty : Convert.ToString(dtLugares.Rows[0]["regionId"]);

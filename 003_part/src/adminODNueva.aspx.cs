@@ -147,18 +147,25 @@ public class adminODNueva : System.Web.UI.Page
 
         Session["sIdioma"] = ddlIdiomas.SelectedValue;
 
-        // Reloads the activity in the newly chosen language; unlike Page_Load there is no row
-        // check, so a language with no row throws at Rows[0].
+        // Reloads the activity in the newly chosen language; as in Page_Load, a language with no
+        // row only shows a message, and the next save adds that language's row.
         if (ODId != null && lblODId.Text != string.Empty)
         {
             DataTable dtOD = ATDAL.ObtenerODPorId(Convert.ToInt32(lblODId.Text), ddlIdiomas.SelectedValue);
 
-            txtNombre.Text = Convert.ToString(dtOD.Rows[0]["nombre"]);
-            txtSlogan.Text = Convert.ToString(dtOD.Rows[0]["slogan"]);
-            txtDescripcion.Text = Convert.ToString(dtOD.Rows[0]["descripcion"]);
-            lblIcon.Text = Convert.ToString(dtOD.Rows[0]["icono"]);
-            imgIcono.ImageUrl = Convert.ToString(dtOD.Rows[0]["icono"]);
-            chkActivo.Checked = (bool)dtOD.Rows[0]["activo"];
+            if (dtOD.Rows.Count > 0)
+            {
+                txtNombre.Text = Convert.ToString(dtOD.Rows[0]["nombre"]);
+                txtSlogan.Text = Convert.ToString(dtOD.Rows[0]["slogan"]);
+                txtDescripcion.Text = Convert.ToString(dtOD.Rows[0]["descripcion"]);
+                lblIcon.Text = Convert.ToString(dtOD.Rows[0]["icono"]);
+                imgIcono.ImageUrl = Convert.ToString(dtOD.Rows[0]["icono"]);
+                chkActivo.Checked = (bool)dtOD.Rows[0]["activo"];
+            }
+            else
+            {
+                lblMensaje.Text = "No se encontró el registro";
+            }
 
             btnReg.Text = "Actualizar";
             lblTitulo.Text = "Editar Actividad";
