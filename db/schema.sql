@@ -347,18 +347,23 @@ CREATE TABLE lugaresOpcionesDiversionFotos (
     predeterminada TINYINT(1) NOT NULL DEFAULT 0
 );
 
--- Seed: rows that pages need by fixed id (ATDAL.Categorias.CABANA = 3, HOTEL = 8; hostel category 98;
--- option 34 with region filters) or that no admin page creates (states, hostel services).
+-- Seed: rows that pages need by fixed id (ATDAL.Categorias.CABANA = 3, HOTEL = 8; hotel categories 1 to 6
+-- and hostel category 98, named as adminHoteles names them; options 34 and 69 with region filters) or that
+-- no admin page creates (states, hostel services).
 INSERT INTO estados (id, nombre) VALUES (1, 'Chihuahua'), (2, 'Sonora');
 INSERT INTO serviciosTuristicosTipos (id, idioma, nombre, icono, usuarioId, activo) VALUES
     (3, 'ESP', 'Cabañas', 'img/na.gif', 1, 1), (3, 'ING', 'Cabins', 'img/na.gif', 1, 1), (3, 'FRA', 'Cabanes', 'img/na.gif', 1, 1),
     (8, 'ESP', 'Hoteles', 'img/na.gif', 1, 1), (8, 'ING', 'Hotels', 'img/na.gif', 1, 1), (8, 'FRA', 'Hôtels', 'img/na.gif', 1, 1);
 INSERT INTO serviciosTuristicosCategorias (id, nombreEsp, nombreIng, nombreFra, icono, servTurTipoId, orden) VALUES
+    (1, '1 Estrella', '1 Star', '1 Étoile', 'img/na.gif', 8, 1), (2, '2 Estrellas', '2 Stars', '2 Étoiles', 'img/na.gif', 8, 2),
+    (3, 'Tres Estrellas', 'Three Stars', 'Trois Étoiles', 'img/na.gif', 8, 3), (4, 'Cuatro Estrellas', 'Four Stars', 'Quatre Étoiles', 'img/na.gif', 8, 4),
+    (5, 'Cinco Estrellas', 'Five Stars', 'Cinq Étoiles', 'img/na.gif', 8, 5), (6, 'Gran Turismo', 'Grand Tourism', 'Grand Tourisme', 'img/na.gif', 8, 6),
     (98, 'Hostal', 'Hostel', 'Auberge', 'img/na.gif', 8, 98);
 INSERT INTO serviciosHostal (nombreEsp, nombreIng, nombreFra) VALUES
     ('Cocina compartida', 'Shared kitchen', 'Cuisine partagée'), ('Casilleros', 'Lockers', 'Casiers');
 INSERT INTO opcionesDiversion (id, idioma, nombre, slogan, descripcion, icono, usuarioId, activo) VALUES
-    (34, 'ESP', 'Ecoturismo', '', '', 'img/na.gif', 1, 1), (34, 'ING', 'Ecotourism', '', '', 'img/na.gif', 1, 1), (34, 'FRA', 'Écotourisme', '', '', 'img/na.gif', 1, 1);
+    (34, 'ESP', 'Ecoturismo', '', '', 'img/na.gif', 1, 1), (34, 'ING', 'Ecotourism', '', '', 'img/na.gif', 1, 1), (34, 'FRA', 'Écotourisme', '', '', 'img/na.gif', 1, 1),
+    (69, 'ESP', 'Aventura', '', '', 'img/na.gif', 1, 1), (69, 'ING', 'Adventure', '', '', 'img/na.gif', 1, 1), (69, 'FRA', 'Aventure', '', '', 'img/na.gif', 1, 1);
 
 DELIMITER //
 

@@ -18,6 +18,10 @@ namespace Sitio.Tests
         private static int Item(string table, int tipo) =>
             NewId("INSERT INTO " + table + " (nombreEsp, servTurTipoId) VALUES (@p0, @p1)", Unique("Item"), tipo);
 
+        /// <summary>A hotel category's id, by its seeded name.</summary>
+        private static int Category(string name) =>
+            Convert.ToInt32(Db.Scalar("SELECT id FROM serviciosTuristicosCategorias WHERE nombreEsp = @p0 AND servTurTipoId = 8", name));
+
         private static int Card() => NewId("INSERT INTO tarjetasCredito (nombre) VALUES (@p0)", Unique("Tarjeta"));
 
         /// <summary>The name of the check box of that list whose value is the item's id; checking it posts that value.</summary>
@@ -33,7 +37,7 @@ namespace Sitio.Tests
         [Fact]
         public void HotelSheetIsSavedAndComesBackWhenOpenedOrChosen()
         {
-            int hotel = Entry(8, 5), other = Entry(8, 4);
+            int hotel = Entry(8, Category("Cinco Estrellas")), other = Entry(8, 4);
             int cuarto = Item("equipamiento", 8), servicio = Item("servicios", 8), tarjeta = Card();
             var b = Browser.SignedIn();
             b.Get("adminHoteles.aspx?id=" + hotel);
@@ -86,12 +90,40 @@ namespace Sitio.Tests
         }
 
         [Fact]
+        public void MenuOpensTheSheetOnAHostelAndSwitchingToAHotelAndBackSavesEachEntrysOwnServices()
+        {
+            int hostal = NewId("INSERT INTO serviciosTuristicos (idioma, servTurTipoId, nombre, categoriaId) VALUES ('ESP', 8, @p0, 98)", Unique("0Hostal"));
+            int hotel = Entry(8, Category("Cuatro Estrellas"));
+            int servicioHostal = Convert.ToInt32(Db.Scalar("SELECT MIN(id) FROM serviciosHostal"));
+            Db.Query("INSERT INTO hotelesEstadisticas (servicioTuristicoId, fechaInicio) VALUES (@p0, '2020-01-02'), (@p1, '2020-01-02')", hostal, hotel);
+            Db.Query("INSERT INTO serviciosTuristicosServiciosHostal VALUES (@p0, @p1)", hostal, servicioHostal);
+            Db.Query("INSERT INTO serviciosTuristicosEquipamiento (servicioTuristicoId, equipamientoId) VALUES (@p0, @p1)", hotel, Item("equipamiento", 8));
+            Db.Query("INSERT INTO serviciosTuristicosServicios (servicioTuristicoId, servicioId) VALUES (@p0, @p1)", hotel, Item("servicios", 8));
+            string Services(int id) => string.Join("/", new[] { "serviciosTuristicosServiciosHostal", "serviciosTuristicosEquipamiento", "serviciosTuristicosServicios" }
+                .Select(t => Db.Scalar("SELECT COUNT(*) FROM " + t + " WHERE servicioTuristicoId = @p0", id)));
+
+            var b = Browser.SignedIn();
+            b.Get("adminHoteles.aspx");
+            Assert.Equal(hostal.ToString(), Selected(b, "ddlHotel"));
+            Assert.True(Checked(b, Box(b, "cblServiciosHostal", servicioHostal)));
+            b.Post(Values("ddlHotel", hotel.ToString()), eventTarget: P + "ddlHotel");
+            Assert.Equal("Cuatro Estrellas", b.Text(C + "lblCategoria"));
+            b.Post(button: P + "btnRegistrar");
+            b.Post(Values("ddlHotel", hostal.ToString()), eventTarget: P + "ddlHotel");
+            b.Post(button: P + "btnRegistrar");
+            Assert.Equal("", b.Text(C + "lblResultado"));
+            Assert.Equal(("1/0/0", "0/1/1"), (Services(hostal), Services(hotel)));
+        }
+
+        [Fact]
         public void CabinSheetIsSavedAndComesBackWhenOpenedOrChosen()
         {
             int cabana = Entry(3), other = Entry(3);
             int servicio = Item("equipamiento", 3), adicional = Item("servicios", 3), material = Item("materiales", 3), tarjeta = Card();
             var checks = new[] { ("cblServiciosCabana", servicio), ("cblServiciosAdicionales", adicional), ("cblMaterial", material), ("cblTarjetasCredito", tarjeta) };
             var b = Browser.SignedIn();
+            b.Get("adminCabanas.aspx");
+            Assert.NotEqual("", Selected(b, "ddlCabana"));
             b.Get("adminCabanas.aspx?id=" + cabana);
             var values = Values("txtDia", "15", "txtMes", "3", "txtAno", "2020", "txtUnidadesTotales", "12", "txt24Personas", "4",
                 "txt46Personas", "3", "txt68Personas", "3", "txt8Personas", "2", "txtEmpleadosTotales", "9", "txtAdministracion", "2",
@@ -100,6 +132,8 @@ namespace Sitio.Tests
                 "txtGGTelefono", "6143", "txtPropietario", "Juan", "txtPCorreoElectronico", "juan@cab.mx", "txtPTelefono", "6144",
                 "chkDistintivoH", "on");
             foreach (var (list, id) in checks) values[Box(b, list, id)] = id.ToString();
+            b.Post(new Dictionary<string, string>(values) { [P + "txtDia"] = "31", [P + "txtMes"] = "2" }, button: P + "btnRegistrar");
+            Assert.Equal("String was not recognized as a valid DateTime.", b.Text(C + "lblResultado"));
             b.Post(values, button: P + "btnRegistrar");
             Assert.Equal("", b.Text(C + "lblResultado"));
             Assert.Equal(new DateTime(2020, 3, 15), Db.Scalar("SELECT fechaInicio FROM cabanasEstadisticas WHERE servicioTuristicoId = @p0", cabana));
@@ -123,8 +157,9 @@ namespace Sitio.Tests
             int entry = Entry(tipo, tipo == 8 ? 1 : null);
             var b = Browser.SignedIn();
             b.Get(page + "?id=" + entry);
-            b.Post(Values("txtSalon", "Salon Norte", "txtm2", "100", "txtAuditorio", "80", "txtEscuela", "40", "txtHerradura", "30",
-                          "txtBanquete", "60", "txtCoctail", "90"), button: P + "btnGuardarSalon");
+            var norte = Values("txtSalon", "Salon Norte", "txtm2", "100", "txtAuditorio", "80", "txtEscuela", "40", "txtHerradura", "30",
+                               "txtBanquete", "60", "txtCoctail", "90");
+            b.Post(norte, button: P + "btnGuardarSalon");
             Assert.Equal("", Value(b, "txtSalon"));
             var row = Row(b, "Salon Norte");
             int salon = Convert.ToInt32(Db.Scalar("SELECT id FROM salones WHERE servTurId = @p0", entry));
@@ -147,6 +182,8 @@ namespace Sitio.Tests
             Assert.Equal("Salón " + salon + " borrado.", b.Text(C + "lblMensaje"));
             Assert.Null(Row(b, "Salon Sur"));
             Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM salones WHERE servTurId = @p0", entry));
+            b.Post(norte, button: P + "btnGuardarSalon");
+            Assert.Equal("", b.Text(C + "lblMensaje"));
         }
 
         [Theory]

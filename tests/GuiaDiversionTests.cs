@@ -109,15 +109,18 @@ namespace Sitio.Tests
         private static string Municipios(Browser b) =>
             Regex.Match(b.Html, "<select name=\"ddlMunicipios\".*?</select>", RegexOptions.Singleline).Value;
 
-        [Fact]
-        public void Option34RegionReloadsMunicipalitiesAndNarrowsTheList()
+        [Theory]
+        [InlineData(34)]
+        [InlineData(69)]
+        public void SeededOptionRegionReloadsMunicipalitiesAndNarrowsTheList(int opcion)
         {
             string a = Unico(), z = Unico();
             int munA = Municipio(a), munZ = Municipio(z);
-            Lugar(34, munA, "Lugar " + a);
-            Lugar(34, munZ, "Lugar " + z);
+            Lugar(opcion, munA, "Lugar " + a);
+            Lugar(opcion, munZ, "Lugar " + z);
             var b = new Browser();
-            b.Get("WEBOpcionesDiversionLista.aspx?id=34&idioma=ESP");
+            b.Get("WEBOpcionesDiversionGuia.aspx?idioma=ESP");
+            b.Get(Browser.Attr(b.Tag("a", "href", $"WEBOpcionesDiversionLista.aspx?id={opcion}&idioma=ESP"), "href"));
             Assert.Contains($"value=\"{munZ}\"", Municipios(b));
             Assert.Contains("Lema Lugar " + a, b.Html);
             Assert.Contains("Lema Lugar " + z, b.Html);

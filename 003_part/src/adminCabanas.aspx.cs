@@ -511,6 +511,7 @@ public partial class adminCabanas : System.Web.UI.Page
 
     protected void btnRegistrar_Click(object sender, EventArgs e)
     {
+        lblResultado.Text = string.Empty;
         try
         {
             int cabanaId = Convert.ToInt32(ddlCabana.SelectedValue);
@@ -604,6 +605,7 @@ public partial class adminCabanas : System.Web.UI.Page
     }
     protected void btnGuardarSalon_Click(object sender, EventArgs e)
     {
+        lblMensaje.Text = string.Empty;
         try
         {
             if (lblSalonId.Text.Length > 0)

@@ -40,6 +40,23 @@ public partial class adminHoteles : System.Web.UI.Page
         {
             this.lblHotelId.Text = (Request.Params["id"] == null) ? string.Empty : HttpUtility.HtmlEncode(Request.Params["id"]);
             this.lblSalonId.Text = (Request.Params["salon"] == null) ? string.Empty : HttpUtility.HtmlEncode(Request.Params["salon"]);
+
+            DataTable dtHoteles = ATDAL.ObtenerHoteles(Convert.ToInt32(ATDAL.Categorias.HOTEL).ToString());
+
+            ddlHotel.DataValueField = "id";
+            ddlHotel.DataTextField = "servicioturistico";
+            ddlHotel.DataSource = dtHoteles;
+            ddlHotel.DataBind();
+
+            if (lblHotelId.Text != "")
+            {
+                ddlHotel.SelectedValue = lblHotelId.Text;
+            }
+            else
+            {
+                lblHotelId.Text = ddlHotel.SelectedValue;
+            }
+
             int categoria = -1;
 
             if (lblHotelId.Text != "")
@@ -62,22 +79,6 @@ public partial class adminHoteles : System.Web.UI.Page
             cblTarjetasCredito.DataSource = dtTarjetasCredito;
             cblTarjetasCredito.DataBind();
             ViewState["dtTarjetasCredito"] = dtTarjetasCredito;
-
-            DataTable dtHoteles = ATDAL.ObtenerHoteles(Convert.ToInt32(ATDAL.Categorias.HOTEL).ToString());
-
-            ddlHotel.DataValueField = "id";
-            ddlHotel.DataTextField = "servicioturistico";
-            ddlHotel.DataSource = dtHoteles;
-            ddlHotel.DataBind();
-
-            if (lblHotelId.Text != "")
-            {
-                ddlHotel.SelectedValue = lblHotelId.Text;
-            }
-            else
-            {
-                lblHotelId.Text = ddlHotel.SelectedValue;
-            }
 
             this.CargaDatosGenerales();
             this.CargaDatosEstadisticos();
@@ -116,10 +117,13 @@ public partial class adminHoteles : System.Web.UI.Page
         {
             this.ObtenerListadoHostalesServicios();
             this.CargaServiciosEnHostal();
-            
+            // The hidden lists of the other kind lose their ticks, since Registrar saves every list.
+            LimpiarControles(3);
+            LimpiarControles(4);
         }
         else
         {
+            LimpiarControles(9);
             this.ObtenerListadoHotelesServicios();
             this.CargaServiciosEnHotel();
             this.ObtenerListadoCuartoServicios();
@@ -692,6 +696,7 @@ public partial class adminHoteles : System.Web.UI.Page
 
     protected void btnGuardarSalon_Click(object sender, EventArgs e)
     {
+        lblMensaje.Text = string.Empty;
         try
         {
             if (lblSalonId.Text.Length > 0)
