@@ -54,6 +54,9 @@ namespace Sitio.Tests
             b.Post(values, button: P + "btnRegistrar");
             Assert.Equal("", b.Text(C + "lblResultado"));
             Assert.Equal(new DateTime(2020, 3, 15), Db.Scalar("SELECT fechaInicio FROM hotelesEstadisticas WHERE servicioTuristicoId = @p0", hotel));
+            b.Post(Values("ddlHotel", other.ToString()), eventTarget: P + "ddlHotel");
+            foreach (var box in values.Keys.Take(14))
+                Assert.Equal("", Value(b, box.Substring(P.Length)));
 
             b.Get("adminHoteles.aspx?id=" + other);
             Assert.Equal("", Value(b, "txtRazonSocial"));

@@ -138,10 +138,15 @@ namespace Sitio.Tests
             Assert.Null(b.Tag("img", "id", "imgDistintivoM"));
 
             Entrada(13, "Asador " + U, distintivos: true);
-            Entrada(13, "Bistro " + U);
+            int bistro = NewId("INSERT INTO serviciosTuristicosCategorias (nombreEsp, servTurTipoId) VALUES (@p0, 13)", "Bistro " + U);
+            Entrada(13, "Bistro " + U, categoria: bistro);
             b.Get("WEBServiciosTuristicosLista.aspx?id=13&idioma=ESP");
             Assert.Equal("iconos/distintivo_m.gif", Browser.Attr(b.Tag("img", "id", "imgDistintivoM"), "src"));
             Assert.Equal("iconos/distintivo_h.gif", Browser.Attr(b.Tag("img", "id", "imgDistintivoH"), "src"));
+            b.Get("WEBServiciosTuristicosLista.aspx?id=13&idioma=ESP&categoriaId=" + bistro);
+            Assert.Equal(new[] { "Bistro " + U }, Filas(b));
+            Assert.Null(b.Tag("img", "id", "imgDistintivoM"));
+            Assert.Null(b.Tag("img", "id", "imgDistintivoH"));
 
             b.Get("WEBServiciosTuristicosLista.aspx?id=9&idioma=ESP");
             Assert.Equal("Categoría", b.Text("lblCategoria"));

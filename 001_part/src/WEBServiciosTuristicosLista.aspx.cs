@@ -187,6 +187,8 @@ public partial class WEBServiciosTuristicosLista : System.Web.UI.Page
         
         // For type 13 the badge flags come only from the first row. They stay false when there are
         // no rows.
+        distintivoM = false;
+        distintivoH = false;
         if (lblServTurTipoId.Text == "13" && dtServTur.Rows.Count > 0)
         {
             if (dtServTur.Rows[0]["distintivoM"].ToString().ToLower() == "true")

@@ -166,6 +166,7 @@ public partial class adminHoteles : System.Web.UI.Page
                     txtDia.Text = "";
                     txtCuartosTotales.Text = "";
                     txtSencillos.Text = "";
+                    txtDormitorios.Text = "";
                     txtDobles.Text = "";
                     txtSuites.Text = "";
                     txtOtros.Text = "";
