@@ -67,6 +67,9 @@ namespace Sitio.Tests
             Entrada(8, "Hotel B " + U, "Hotel B en " + U, null, bocoyna, bosque);
 
             var b = new Browser();
+            b.Get("WEBServiciosTuristicosLista.aspx?idioma=ESP");
+            Assert.Contains("Sierra " + U, Opciones(b, "ddlRegiones"));
+            Assert.Contains("Cinco " + U, Opciones(b, "ddlCategorias"));
             b.Get("WEBServiciosTuristicosLista.aspx?id=8&idioma=ESP");
             Assert.Equal("Región", b.Text("lblRegiones"));
             Assert.Equal("Categoría", b.Text("lblCategoria"));

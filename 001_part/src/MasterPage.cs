@@ -39,7 +39,9 @@ public partial class MasterPage : System.Web.UI.MasterPage
             // Vincula las fuentes de datos 
             this.mnuNavegacion.DataBind();
 
-            // Session must already hold "regNombre" when any page using this master loads.
+            // Without a signed-in user in the session, the visitor goes to the login page.
+            if (this.Session["regNombre"] == null)
+                this.Server.Transfer("Conexion.aspx");
             this.lblUsuario.Text = this.Session["regNombre"].ToString();
             // Every first load of a page resets the session language to "ESP".
             this.Session.Add("sIdioma","ESP");

@@ -80,7 +80,7 @@ public partial class WEBOpcionesDiversionDetalle : System.Web.UI.Page
                 grdActividades.DataBind();
             }
             DataTable dtAdicional = ATDAL.WEBGetAdicionalOpcionesDiversionPorId(lblLODid.Text, lblIdioma.Text);
-            if (dt.Rows.Count > 0)
+            if (dtAdicional.Rows.Count > 0)
             {
                 grdAdicional.DataSource = dtAdicional;
                 grdAdicional.DataBind();

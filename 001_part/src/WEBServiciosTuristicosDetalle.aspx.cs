@@ -53,8 +53,8 @@ public partial class WEBServiciosTuristicosDetalle : System.Web.UI.Page
         }
         else
         {
-            // This cast needs the "iTipoServicio" entry that the first request saved.
-            this.iTipoServicio = (Int32)this.ViewState["iTipoServicio"];
+            // The "iTipoServicio" entry that the first request saved; without it the type is 0.
+            this.iTipoServicio = Convert.ToInt32(this.ViewState["iTipoServicio"]);
         }
 
         //Establecer el idioma seleccionado
@@ -114,6 +114,7 @@ public partial class WEBServiciosTuristicosDetalle : System.Web.UI.Page
         lblDatosE.Text = res.GetString("stdHabitaciones", cult);
         lblTarjetas.Text = res.GetString("stdTarjetas", cult);
         lblSalones.Text = res.GetString("stdSalones", cult);
+        res.ReleaseAllResources();
 
     }
         
@@ -359,6 +360,7 @@ public partial class WEBServiciosTuristicosDetalle : System.Web.UI.Page
                 lblCuartosOtros.Style.Add(HtmlTextWriterStyle.Display, "block");
                 this.phHabitaciones.Controls.Add(lblCuartosOtros);
             }
+            res.ReleaseAllResources();
         }
         else
         {
@@ -435,7 +437,7 @@ public partial class WEBServiciosTuristicosDetalle : System.Web.UI.Page
             lbl.Text = res.GetString("stdTotalCabanas", ATDAL.cult) + ": " + dtServiciosEstadisticasCabana.Rows[0]["UnidadesTotales"].ToString();
 
             this.phCabanas.Controls.Add(lbl);
-            this.phCabanas.Controls.Add(litSeparador);
+            this.phCabanas.Controls.Add(new LiteralControl(litSeparador.Text));
 
             // 2 a 4 personas
             if (dtServiciosEstadisticasCabana.Rows[0]["Unidades2a4"].ToString() != "0")
@@ -448,7 +450,7 @@ public partial class WEBServiciosTuristicosDetalle : System.Web.UI.Page
                 lbl.Text = res.GetString("std2a4", ATDAL.cult) + ": " + dtServiciosEstadisticasCabana.Rows[0]["Unidades2a4"].ToString();
 
                 this.phCabanas.Controls.Add(lbl);
-                this.phCabanas.Controls.Add(litSeparador);
+                this.phCabanas.Controls.Add(new LiteralControl(litSeparador.Text));
             }
 
             // 4 a 6 personas 
@@ -462,7 +464,7 @@ public partial class WEBServiciosTuristicosDetalle : System.Web.UI.Page
                 lbl.Text = res.GetString("std4a6", ATDAL.cult) + ": " + dtServiciosEstadisticasCabana.Rows[0]["Unidades4a6"].ToString();
 
                 this.phCabanas.Controls.Add(lbl);
-                this.phCabanas.Controls.Add(litSeparador);
+                this.phCabanas.Controls.Add(new LiteralControl(litSeparador.Text));
             }
 
             // 6 a 8 personas 
@@ -476,7 +478,7 @@ public partial class WEBServiciosTuristicosDetalle : System.Web.UI.Page
                 lbl.Text = res.GetString("std6a8", ATDAL.cult) + ": " + dtServiciosEstadisticasCabana.Rows[0]["Unidades6a8"].ToString();
 
                 this.phCabanas.Controls.Add(lbl);
-                this.phCabanas.Controls.Add(litSeparador);
+                this.phCabanas.Controls.Add(new LiteralControl(litSeparador.Text));
             }
 
             // 8 o más personas 
@@ -490,8 +492,9 @@ public partial class WEBServiciosTuristicosDetalle : System.Web.UI.Page
                 lbl.Text = res.GetString("std8", ATDAL.cult) + ": " + dtServiciosEstadisticasCabana.Rows[0]["Unidades8omas"].ToString();
 
                 this.phCabanas.Controls.Add(lbl);
-                this.phCabanas.Controls.Add(litSeparador);
+                this.phCabanas.Controls.Add(new LiteralControl(litSeparador.Text));
             }
+            res.ReleaseAllResources();
         }
         else
         {

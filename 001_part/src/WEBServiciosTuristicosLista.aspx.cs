@@ -19,8 +19,12 @@ public partial class WEBServiciosTuristicosLista : System.Web.UI.Page
         if (!Page.IsPostBack)
         {
             // The id is HTML-encoded into a label so it survives postbacks. Later code converts it
-            // with Convert.ToInt32, so it must be numeric or empty.
+            // with Convert.ToInt32, so a missing or non-numeric id falls back to type 8 before the
+            // lists are loaded.
             lblServTurTipoId.Text = (Request.Params["id"] == null) ? string.Empty : Server.HtmlEncode(Request.Params["id"]);
+            int iTipoId;
+            if (!int.TryParse(lblServTurTipoId.Text, out iTipoId))
+                lblServTurTipoId.Text = "8";
             lblIdioma.Text = (Request.Params["idioma"] == null) ? string.Empty : Server.HtmlEncode(Request.Params["idioma"]);
             // Sets the culture and resource labels before the lists are loaded, because the
             // loaders read the language code.
@@ -64,8 +68,7 @@ public partial class WEBServiciosTuristicosLista : System.Web.UI.Page
         // language in lblIdioma.
         EstablecerIdioma();
 
-        // An empty type falls back to 8. This happens after the first-load block, which has
-        // already used the empty value.
+        // An empty type falls back to 8, as the first-load block already did.
         if(lblServTurTipoId.Text == string.Empty)
             lblServTurTipoId.Text = "8";
 
