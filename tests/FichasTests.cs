@@ -178,6 +178,7 @@ namespace Sitio.Tests
             b.Post(Values("txtSalon", "Salon Este", "txtm2", "grande"), button: P + "btnGuardarSalon");
             Assert.Equal(BadNumber, b.Text(C + "lblMensaje"));
             Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM salones WHERE servTurId = @p0", entry));
+            Assert.Equal(("Salon Este", "grande"), (Value(b, "txtSalon"), Value(b, "txtm2")));
 
             var borrar = Regex.Match(Row(b, "Salon Sur"), "<a [^>]*lkbBorrar[^>]*>").Value;
             Assert.Equal("javascript:return confirm('¿Desea borrar el Salón " + salon + "?')", Browser.Attr(borrar, "onclick"));

@@ -107,6 +107,7 @@ public partial class adminCabanas : System.Web.UI.Page
     protected void ddlCabana_SelectedIndexChanged(object sender, EventArgs e)
     {
         lblCabanaId.Text = ddlCabana.SelectedValue;
+        lblSalonId.Text = "";
 
         // Cargar Datos Generales
         CargaDatosGenerales();
@@ -517,7 +518,7 @@ public partial class adminCabanas : System.Web.UI.Page
             int cabanaId = Convert.ToInt32(ddlCabana.SelectedValue);
 
             // Datos Estadisticos
-            DateTime fechaActualizacion = Convert.ToDateTime(txtMes.Text + '/' + txtDia.Text + '/' + txtAno.Text);
+            DateTime fechaActualizacion = Convert.ToDateTime(txtMes.Text + '/' + txtDia.Text + '/' + txtAno.Text, System.Globalization.CultureInfo.InvariantCulture);
             ATDAL.GuardarCabanaDatosEstadisticos(cabanaId, fechaActualizacion, Convert.ToInt32(txtUnidadesTotales.Text), Convert.ToInt32(txt24Personas.Text), Convert.ToInt32(txt46Personas.Text), Convert.ToInt32(txt68Personas.Text), Convert.ToInt32(txt8Personas.Text), Convert.ToInt32(txtEmpleadosTotales.Text), Convert.ToInt32(txtAdministracion.Text), Convert.ToInt32(txtAlimentos.Text), Convert.ToInt32(txtUnidades.Text), Convert.ToInt32(txtOtrosDepartamentos.Text), 0);
 
             // Servicios Adicionales
@@ -624,6 +625,7 @@ public partial class adminCabanas : System.Web.UI.Page
         catch (Exception ex)
         {
             lblMensaje.Text = ex.Message;
+            return;
         }
 
         txtSalon.Text = "";

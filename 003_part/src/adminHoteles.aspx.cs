@@ -109,6 +109,7 @@ public partial class adminHoteles : System.Web.UI.Page
     protected void ddlHotel_SelectedIndexChanged(object sender, EventArgs e)
     {
         this.lblHotelId.Text = ddlHotel.SelectedValue;
+        this.lblSalonId.Text = "";
         int categoria = ATDAL.ObtenerCategoriaIdPorServicioTurstico(lblHotelId.Text);
         this.CargaDatosGenerales();
         this.CargaDatosEstadisticos();
@@ -599,7 +600,7 @@ public partial class adminHoteles : System.Web.UI.Page
         try
         {
             int hotelId = Convert.ToInt32(ddlHotel.SelectedValue);
-            DateTime date = Convert.ToDateTime(txtDia.Text + '/' + txtMes.Text + '/' + txtAno.Text);
+            DateTime date = Convert.ToDateTime(txtDia.Text + '/' + txtMes.Text + '/' + txtAno.Text, new System.Globalization.CultureInfo("es-MX"));
             ATDAL.GuardarHotelDatosEstadisticos(hotelId, date, Convert.ToInt32(txtCuartosTotales.Text),
             Convert.ToInt32(txtSencillos.Text), Convert.ToInt32(txtDobles.Text), Convert.ToInt32(txtSuites.Text),
             Convert.ToInt32(txtDormitorios.Text), Convert.ToInt32(txtOtros.Text), Convert.ToInt32(txtEmpleadosTotales.Text),
@@ -720,6 +721,7 @@ public partial class adminHoteles : System.Web.UI.Page
         catch (Exception ex)
         {
             lblMensaje.Text = ex.Message;
+            return;
         }
 
         txtSalon.Text = "";
