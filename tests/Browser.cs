@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
@@ -38,9 +39,10 @@ namespace Sitio.Tests
             return b;
         }
 
-        public string Get(string path)
+        /// <summary>Opens a page, from the current one or, without <paramref name="referrer"/>, typed in.</summary>
+        public string Get(string path, bool referrer = true)
         {
-            client.DefaultRequestHeaders.Referrer = Url;
+            client.DefaultRequestHeaders.Referrer = referrer ? Url : null;
             return Load(client.GetAsync(path));
         }
 
@@ -62,7 +64,10 @@ namespace Sitio.Tests
             {
                 var multipart = new MultipartFormDataContent();
                 foreach (var f in fields) multipart.Add(new StringContent(f.Value), f.Key);
-                multipart.Add(new ByteArrayContent(file), fileField, fileName);
+                // As a browser does, also when no file is chosen: filename="" and no content.
+                var part = new ByteArrayContent(file);
+                part.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"" + fileField + "\"", FileName = "\"" + fileName + "\"" };
+                multipart.Add(part);
                 content = multipart;
             }
             client.DefaultRequestHeaders.Referrer = Url;

@@ -170,6 +170,8 @@ namespace Sitio.Tests
             var mapa2 = b.Text(C + "lblMapa2");
             Assert.Matches("^fotos/mapaubi_\\d+\\.gif$", mapa1);
             Assert.Matches("^fotos/mapacar_\\d+\\.gif$", mapa2);
+            b.Post(button: P + "btnMapa1", fileField: P + "filMapa1", fileName: "", file: new byte[0]);
+            Assert.Equal((mapa1, "Falla al subir el archivo."), (b.Text(C + "lblMapa1"), b.Text(C + "lblMensaje")));
             Assert.True(File.Exists(Path.Combine(Browser.SiteDir, mapa1)));
             b.Post(button: P + "btnBorrarMapaUbucacion");
             Assert.Equal("", b.Text(C + "lblMapa1"));

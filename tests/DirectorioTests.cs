@@ -45,6 +45,12 @@ namespace Sitio.Tests
             Assert.Equal(name + "En", Db.Scalar("SELECT nombre FROM serviciosTuristicosTipos WHERE id = @p0 AND idioma = 'ING'", id));
             Assert.Equal(name, Db.Scalar("SELECT nombre FROM serviciosTuristicosTipos WHERE id = @p0 AND idioma = 'ESP'", id));
             Assert.Equal(icon, Db.Scalar("SELECT icono FROM serviciosTuristicosTipos WHERE id = @p0 AND idioma = 'ING'", id));
+
+            b.Get("admnSTTiposNuevo.aspx?id=" + id);
+            // Deleted from the list in another window while it is open here.
+            Db.Query("DELETE FROM serviciosTuristicosTipos WHERE id = @p0", id);
+            b.Post(Values("ddlIdiomas", "FRA"), eventTarget: P + "ddlIdiomas");
+            Assert.Equal("No se encontró el registro", b.Text(C + "lblMensaje"));
         }
 
         [Fact]
@@ -187,6 +193,9 @@ namespace Sitio.Tests
 
             b.Post(eventTarget: P + "lnkRegresar");
             Assert.Equal(from, b.Url);
+            b.Get($"adminFotos.aspx?opcion={opcion}&id={id}", referrer: false);
+            b.Post(eventTarget: P + "lnkRegresar");
+            Assert.EndsWith("/adminPrincipal.aspx", b.Url.AbsolutePath);
         }
 
         [Fact]

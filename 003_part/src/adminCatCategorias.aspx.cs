@@ -87,8 +87,7 @@ public partial class adminCatCategorias : System.Web.UI.Page
 		    }
         }
 
-	    // Clearing the form also clears the message set above before rebinding the grid, so only
-	    // the cancelled branches keep their text.
+	    // Clearing the form keeps the message set above while the grid is rebound.
 	    LimpiarControles();
     }
 
@@ -113,13 +112,13 @@ public partial class adminCatCategorias : System.Web.UI.Page
 
     protected void ddlTiposCategorias_SelectedIndexChanged(object sender, EventArgs e)
     {
+    	lblMensaje.Text = "";
     	LimpiarControles();
     }
 
     private void LimpiarControles()
     {
     	lblCategoriaId.Text = txtCategoriaEsp.Text = txtCategoriaIng.Text = txtCategoriaFra.Text = txtOrden.Text = "";
-    	lblMensaje.Text = "";
     	CargaCategorias();
     }
     

@@ -86,7 +86,8 @@ public class adminCatEquipamiento : System.Web.UI.Page
             }
         }
 
-        // Clears the form and rebinds the grid, which also drops any cancelled delete state.
+        // Clears the form and rebinds the grid, which also drops any cancelled delete state; the
+        // message set above stays.
         LimpiarControles();
     }
 
@@ -114,15 +115,16 @@ public class adminCatEquipamiento : System.Web.UI.Page
     }
     protected void ddlTiposServicios_SelectedIndexChanged(object sender, EventArgs e)
     {
+        lblMensaje.Text = string.Empty;
         LimpiarControles();
     }
 
     /// <summary>
-    /// Also reloads the grid, so every call shows the list for the current service type.
+    /// Also reloads the grid, so every call shows the list for the current service type. lblMensaje
+    /// is kept, so the outcome of a delete stays visible.
     /// </summary>
     private void LimpiarControles()
     {
-        lblMensaje.Text = string.Empty;
         lblEquipamientoId.Text = txtServicioEsp.Text = txtServicioIng.Text = txtServicioFra.Text = "";
 
         CargaServicios();

@@ -223,12 +223,6 @@ public partial class adminCatMunicipios : System.Web.UI.Page
         {
             try
             {
-                // The old map file is deleted before the upload is checked, so an empty upload
-                // still loses the previous map.
-                BorrarFoto(imgMapa1.ImageUrl);
-                lblMapa1.Text = string.Empty;
-                imgMapa1.ImageUrl = "img/na.gif";
-
                 HttpPostedFile myFile = filMapa1.PostedFile;
                 int nFileLen = myFile.ContentLength;
                 if (nFileLen == 0)
@@ -236,6 +230,12 @@ public partial class adminCatMunicipios : System.Web.UI.Page
                     lblMensaje.Text = "Falla al subir el archivo.";
                     return;
                 }
+                // The old map file is deleted only once the upload is known to hold a file, so an
+                // empty upload keeps the previous map.
+                BorrarFoto(imgMapa1.ImageUrl);
+                lblMapa1.Text = string.Empty;
+                imgMapa1.ImageUrl = "img/na.gif";
+
                 byte[] myData = new byte[nFileLen];
                 // A single Read is assumed to fill the whole buffer of ContentLength bytes.
                 myFile.InputStream.Read(myData, 0, nFileLen);
@@ -298,9 +298,6 @@ public partial class adminCatMunicipios : System.Web.UI.Page
         {
             try
             {
-                BorrarFoto(imgMapa2.ImageUrl);
-                imgMapa2.ImageUrl = "img/na.gif";
-                lblMapa2.Text = string.Empty;
                 HttpPostedFile myFile = filMapa2.PostedFile;
                 int nFileLen = myFile.ContentLength;
                 if (nFileLen == 0)
@@ -308,6 +305,9 @@ public partial class adminCatMunicipios : System.Web.UI.Page
                     lblMensaje.Text = "Falla al subir el archivo.";
                     return;
                 }
+                BorrarFoto(imgMapa2.ImageUrl);
+                imgMapa2.ImageUrl = "img/na.gif";
+                lblMapa2.Text = string.Empty;
                 byte[] myData = new byte[nFileLen];
                 myFile.InputStream.Read(myData, 0, nFileLen);
                 // Road maps use the mapacar_N.gif names, apart from the location maps'

@@ -46,14 +46,15 @@ public partial class adminFotos : System.Web.UI.Page
 
         if (!this.Page.IsPostBack)
         {
-            // UrlReferrer is null when the page is opened directly, with no referring page. The
-            // return link later reads this ViewState value.
-            this.ViewState["urlAnterior"] = Request.UrlReferrer.AbsoluteUri;
+            // UrlReferrer is null when the page is opened directly, with no referring page; the
+            // return link, which reads this ViewState value, then leads to the start page.
+            this.ViewState["urlAnterior"] = Request.UrlReferrer == null ? "adminPrincipal.aspx" : Request.UrlReferrer.AbsoluteUri;
 
             lblOpcion.Text = Request.QueryString["opcion"] == null ? string.Empty : Request.QueryString["opcion"].ToString();
             lblId.Text = Request.QueryString["id"] == null ? string.Empty : Request.QueryString["id"].ToString();
 
-            CargarFotos();
+            if (lblOpcion.Text != string.Empty)
+                CargarFotos();
         }
 
         // The caption fields exist only for option 4, municipality photos. The visibility is reset
@@ -90,8 +91,8 @@ public partial class adminFotos : System.Web.UI.Page
     {
         DataTable dtFotos = new DataTable();
 
-        // CargarFotos runs only after the empty check in Page_Load fails to block it, so an empty
-        // opcion makes Convert.ToInt32 throw here.
+        // Page_Load calls CargarFotos only with an opcion; a non-numeric one makes Convert.ToInt32
+        // throw here.
         switch (Convert.ToInt32(lblOpcion.Text))
         {
             case 1:
@@ -205,7 +206,7 @@ public partial class adminFotos : System.Web.UI.Page
 
                 // Probes OD12_1.jpg, OD12_2.jpg, ... until it finds a free name. Holes left by
                 // deleted photos are reused, so the first gap wins. Another upload running between
-                // this check and the write below can pick the same name.
+                // this check and the write below can pick the same name; the write then fails.
                 while(System.IO.File.Exists(Server.MapPath(folderPath + sbNombreArchivo)))
                 {
                     numeroFoto++;
@@ -230,8 +231,9 @@ public partial class adminFotos : System.Web.UI.Page
                     return;
                 }
 
-                // FileMode.Create overwrites a file that already exists under that name.
-                FileStream newFile = new FileStream(rutaArchivo, FileMode.Create);
+                // FileMode.CreateNew throws when a file already exists under that name, so another
+                // upload's photo is never overwritten and no second row points at it.
+                FileStream newFile = new FileStream(rutaArchivo, FileMode.CreateNew);
 
                 newFile.Write(fileData, 0, fileData.Length);
                 newFile.Close();

@@ -111,7 +111,10 @@ public class adminODNueva : System.Web.UI.Page
             if (ATDAL.AgregarOD(txtNombre.Text, txtSlogan.Text, txtDescripcion.Text, lblIcon.Text, Convert.ToInt32(Session["usuarioId"]), ddlIdiomas.SelectedValue, chkActivo.Checked))
                 Server.Transfer("adminODLista.aspx");
             else
+            {
                 lblMensaje.Text = "Problemas al tratar de registrar la Actividad.";
+                return;
+            }
 
         }
         else
@@ -119,12 +122,15 @@ public class adminODNueva : System.Web.UI.Page
             if (lblODId.Text != string.Empty)
             {
                 if (!ATDAL.ActualizarOD(Convert.ToInt32(lblODId.Text), txtNombre.Text, txtSlogan.Text, txtDescripcion.Text, lblIcon.Text, Convert.ToInt32(Session["usuarioId"]), ddlIdiomas.SelectedValue, chkActivo.Checked))
+                {
                     lblMensaje.Text = "Problemas al tratar de registrar la Actividad.";
+                    return;
+                }
             }
         }
 
-        // After saving, the form returns to create mode; slogan, icon and the active flag are not
-        // cleared.
+        // After a successful update, the form returns to create mode; slogan, icon and the active
+        // flag are not cleared. A failed save keeps the form as it was.
         LimpiarControles();
 
         btnReg.Text = "Registrar";

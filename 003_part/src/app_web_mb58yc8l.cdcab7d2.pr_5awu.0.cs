@@ -495,16 +495,18 @@ public class admnSTTiposNuevo : System.Web.UI.Page, System.Web.SessionState.IReq
             }
             else {
                 this.lblMensaje.Text = "Problemas al tratar de registrar el tipo de Directorio.";
+                return;
             }
         }
         else {
             if (((this.lblODId.Text.Equals(string.Empty) == false) 
                         && (ATDAL.ActualizarSTTipo(System.Convert.ToInt32(this.lblODId.Text), this.txtNombre.Text, this.lblIcon.Text, System.Convert.ToInt32(this.Session["usuarioId"]), this.ddlIdiomas.SelectedValue, this.chkActivo.Checked) == false))) {
                 this.lblMensaje.Text = "Problemas al tratar de registrar el tipo de Directorio.";
+                return;
             }
         }
-        // Reached after an update, or after a failed insert. The id and name are cleared, so the
-        // next click creates a new type. lblIcon is kept.
+        // Reached after a successful update; a failed save keeps the form for another try. The id
+        // and name are cleared, so the next click creates a new type. lblIcon is kept.
         this.LimpiarControles();
         this.btnReg.Text = "Registrar";
     }
@@ -515,8 +517,8 @@ public class admnSTTiposNuevo : System.Web.UI.Page, System.Web.SessionState.IReq
     
     /// <summary>
     /// Stores the chosen language in the session, so the other admin pages start with it. When
-    /// editing, the record is reloaded in that language. Rows[0] assumes the type has a row for
-    /// every language.
+    /// editing, the record is reloaded in that language; as in Page_Load, a type with no row only
+    /// shows a message.
     /// </summary>
     protected void ddlIdiomas_SelectedIndexChanged(object sender, System.EventArgs e) {
         this.lblMensaje.Text = "";
@@ -524,10 +526,15 @@ public class admnSTTiposNuevo : System.Web.UI.Page, System.Web.SessionState.IReq
         if (((this.ODId != null) 
                     && (this.lblODId.Text.Equals(string.Empty) == false))) {
             System.Data.DataTable datSTTipo = ATDAL.ObtenerSTTipoPorId(System.Convert.ToInt32(this.lblODId.Text), this.ddlIdiomas.SelectedValue);
-            this.txtNombre.Text = System.Convert.ToString(datSTTipo.Rows[0]["nombre"]);
-            this.lblIcon.Text = System.Convert.ToString(datSTTipo.Rows[0]["icono"]);
-            this.imgIcono.ImageUrl = System.Convert.ToString(datSTTipo.Rows[0]["icono"]);
-            this.chkActivo.Checked = ((bool)(datSTTipo.Rows[0]["activo"]));
+            if ((datSTTipo.Rows.Count > 0)) {
+                this.txtNombre.Text = System.Convert.ToString(datSTTipo.Rows[0]["nombre"]);
+                this.lblIcon.Text = System.Convert.ToString(datSTTipo.Rows[0]["icono"]);
+                this.imgIcono.ImageUrl = System.Convert.ToString(datSTTipo.Rows[0]["icono"]);
+                this.chkActivo.Checked = ((bool)(datSTTipo.Rows[0]["activo"]));
+            }
+            else {
+                this.lblMensaje.Text = "No se encontró el registro";
+            }
             this.btnReg.Text = "Actualizar";
             this.lblTitulo.Text = "Editar Tipo de Directorio";
         }
