@@ -51,6 +51,9 @@ namespace Sitio.Tests
                 "txtPropietario", "Luis", "txtPCorreoElectronico", "luis@hotel.mx", "txtPTelefono", "6142", "chkDistintivoM", "on");
             foreach (var (list, id) in new[] { ("cblServiciosCuarto", cuarto), ("cblServiciosHotel", servicio), ("cblTarjetasCredito", tarjeta) })
                 values[Box(b, list, id)] = id.ToString();
+            b.Post(new Dictionary<string, string>(values) { [P + "txtAno"] = "202" }, button: P + "btnRegistrar");
+            Assert.StartsWith("SqlDateTime overflow.", b.Text(C + "lblResultado"));
+            Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM serviciosTuristicosDatosEspecificos WHERE servicioTuristicoId = @p0", hotel));
             b.Post(values, button: P + "btnRegistrar");
             Assert.Equal("", b.Text(C + "lblResultado"));
             Assert.Equal(new DateTime(2020, 3, 15), Db.Scalar("SELECT fechaInicio FROM hotelesEstadisticas WHERE servicioTuristicoId = @p0", hotel));
@@ -137,6 +140,8 @@ namespace Sitio.Tests
             foreach (var (list, id) in checks) values[Box(b, list, id)] = id.ToString();
             b.Post(new Dictionary<string, string>(values) { [P + "txtDia"] = "31", [P + "txtMes"] = "2" }, button: P + "btnRegistrar");
             Assert.Equal("String was not recognized as a valid DateTime.", b.Text(C + "lblResultado"));
+            b.Post(new Dictionary<string, string>(values) { [P + "txtAno"] = "202" }, button: P + "btnRegistrar");
+            Assert.StartsWith("SqlDateTime overflow.", b.Text(C + "lblResultado"));
             b.Post(values, button: P + "btnRegistrar");
             Assert.Equal("", b.Text(C + "lblResultado"));
             Assert.Equal(new DateTime(2020, 3, 15), Db.Scalar("SELECT fechaInicio FROM cabanasEstadisticas WHERE servicioTuristicoId = @p0", cabana));

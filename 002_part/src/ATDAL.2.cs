@@ -787,10 +787,12 @@ public static partial class ATDAL
         catch (SqlException ex)
         {
             AgregarError("procAddHotelSalones", ex);
+            throw;
         }
         catch (Exception ex)
         {
             AgregarError("AgregarHotelSalones", ex);
+            throw;
         }
         finally
         {
@@ -831,10 +833,12 @@ public static partial class ATDAL
         catch (SqlException ex)
         {
             AgregarError("procModHotelSalones", ex);
+            throw;
         }
         catch (Exception ex)
         {
             AgregarError("GuardarHotelSalones", ex);
+            throw;
         }
         finally
         {

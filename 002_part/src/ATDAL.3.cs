@@ -517,7 +517,7 @@ public static partial class ATDAL
         mySQLCmd.Parameters.AddWithValue("@ServicioTuristicoId", Hotel);
 
         // AddWithValue sends a DateTime as SQL datetime. That type rejects dates before 1753, so
-        // DateTime.MinValue fails here and ends up only in the log.
+        // DateTime.MinValue fails here; the error is logged and passed on to the caller.
         mySQLCmd.Parameters.AddWithValue("@fechaInicio", dtFechaInicio);
         mySQLCmd.Parameters.AddWithValue("@cuartosTotales", iCuartosTotales);
         mySQLCmd.Parameters.AddWithValue("@cuartosSencillos", iCuartosSencillos);
@@ -544,10 +544,12 @@ public static partial class ATDAL
       catch (SqlException ex)
       {
         AgregarError("procModHotelDatosEstadisticosPorId", ex);
+        throw;
       }
       catch (Exception ex)
       {
         AgregarError("GuardarHotelDatosEstadisticos", ex);
+        throw;
       }
       finally
       {

@@ -577,7 +577,8 @@ public static partial class ATDAL
         // This is the usage check for a service. Callers can run it before BorrarServicios to
         // avoid deleting a service still linked to cabins.
         SqlConnection cn = new SqlConnection();
-        Boolean conDato = false;
+        // Stays true when the check fails, so a failed check never reads as not in use.
+        Boolean conDato = true;
 
         try
         {
@@ -597,7 +598,7 @@ public static partial class ATDAL
             {
                 rd.Read();
                 // A NULL here makes Convert.ToInt32 throw InvalidCastException. The general catch
-                // logs it and the method reports not in use.
+                // logs it and the method reports in use.
                 CantidadCabanas = Convert.ToInt32(rd[0]);
             }
             // Any positive count means in use. For example, 3 gives true and 0 gives false.
@@ -626,8 +627,8 @@ public static partial class ATDAL
         }
 
 
-        // False means both "unused" and "check failed". A caller that deletes on false may act on
-        // a failed check.
+        // False means the check ran and found no use, so a caller that deletes on false never
+        // acts on a failed check.
         return conDato;
     }
 
@@ -911,7 +912,8 @@ public static partial class ATDAL
     public static bool SeUsaEquipamiento(int equipamientoId)
     {
         SqlConnection cn = new SqlConnection();
-        Boolean conDato = false;
+        // Stays true when the check fails, so a failed check never reads as not in use.
+        Boolean conDato = true;
 
         try
         {
@@ -920,7 +922,7 @@ public static partial class ATDAL
             SqlCommand cmd = cn.CreateCommand();
             cmd.CommandType = CommandType.StoredProcedure;
             // This follows the same count rule as SeUsaServicio. The first cell is read as a
-            // count, no rows means zero, and NULL or an error means false.
+            // count, no rows means zero, and NULL or an error means true.
             cmd.CommandText = "procVerificarServiciosTuristicosEquipamiento";
             cmd.Parameters.AddWithValue("@id", equipamientoId);
 
@@ -929,8 +931,7 @@ public static partial class ATDAL
             if (rd.HasRows)
             {
                 rd.Read();
-                // A NULL count throws InvalidCastException, which is caught and reported as not in
-                // use.
+                // A NULL count throws InvalidCastException, which is caught and reported as in use.
                 CantidadCabanas = Convert.ToInt32(rd[0]);
             }
             conDato = CantidadCabanas > 0;
@@ -1239,7 +1240,8 @@ public static partial class ATDAL
     public static bool SeUsaMaterial(int materialId)
     {
         SqlConnection cn = new SqlConnection();
-        Boolean conDato = false;
+        // Stays true when the check fails, so a failed check never reads as not in use.
+        Boolean conDato = true;
 
         try
         {
@@ -1256,7 +1258,7 @@ public static partial class ATDAL
             if (rd.HasRows)
             {
                 rd.Read();
-                // A NULL here is caught by the general catch, and the method reports not in use.
+                // A NULL here is caught by the general catch, and the method reports in use.
                 CantidadCabanas = Convert.ToInt32(rd[0]);
             }
             conDato = CantidadCabanas > 0;

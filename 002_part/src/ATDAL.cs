@@ -23,16 +23,17 @@ public static partial class ATDAL
     /// </summary>
     public static CultureInfo cult = Thread.CurrentThread.CurrentUICulture;
     /// <summary>
-    /// Loads lcFilename and fits it to lnWidth x lnHeight. The longer side is scaled to its limit
-    /// and the other side by the same ratio. Returns null on any failure. The caller owns the
-    /// returned bitmap and must dispose it.
+    /// Loads lcFilename and fits it to lnWidth x lnHeight. The side that reaches its limit first is
+    /// scaled to that limit and the other side by the same ratio. Returns null on any failure. The
+    /// caller owns the returned bitmap and must dispose it.
     /// </summary>
     public static Bitmap CreateThumbnail(string lcFilename, int lnWidth, int lnHeight)
     {
         Bitmap oBMP = null;
+        Bitmap oImage = null;
         try
         {
-            Bitmap oImage = new System.Drawing.Bitmap(lcFilename);
+            oImage = new System.Drawing.Bitmap(lcFilename);
             System.Drawing.Imaging.ImageFormat thisFormat = oImage.RawFormat;
             decimal nPercent = 0;
 
@@ -52,12 +53,12 @@ public static partial class ATDAL
                 decimal heightPercent;
                 decimal widthPercent;
 
-                // Landscape images are fitted by width; square and portrait ones by height. For
-                // 1600x1200 into 200x150, nPercent = 200 / 1600 = 0.125 and the height becomes
-                // 1200 x 0.125 = 150.
-                if (oImage.Width > oImage.Height)
+                // Images wider in shape than the target box are fitted by width; the others by
+                // height. For 1600x1000 into 200x150, nPercent = 200 / 1600 = 0.125 and the height
+                // becomes 1000 x 0.125 = 125.
+                if (oImage.Width * lnHeight > oImage.Height * lnWidth)
                 {
-                    //Width of picture is larger then height
+                    //Picture is wider in shape than the target box
                     nPercent = lnWidth / Convert.ToDecimal(oImage.Width);
                     newWidth = lnWidth;
                     heightPercent = Convert.ToDecimal(oImage.Height) * nPercent;
@@ -78,21 +79,27 @@ public static partial class ATDAL
                 // A new Bitmap is 32bpp ARGB and starts transparent. The white fill makes
                 // transparent parts of the source come out white.
                 oBMP = new System.Drawing.Bitmap(newWidth, newHeight);
-                Graphics g = Graphics.FromImage(oBMP);
-                g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-                g.FillRectangle(Brushes.White, 0, 0, newWidth, newHeight);
-                g.DrawImage(oImage, 0, 0, newWidth, newHeight);
+                using (Graphics g = Graphics.FromImage(oBMP))
+                {
+                    g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                    g.FillRectangle(Brushes.White, 0, 0, newWidth, newHeight);
+                    g.DrawImage(oImage, 0, 0, newWidth, newHeight);
+                }
                 oImage.Dispose();
             }
         }
         catch
         {
             // A missing file, a file GDI+ cannot read as an image, or a zero-sized result all end
-            // here, so callers must check for null.
+            // here, so callers must check for null. Whatever was loaded or drawn is released first.
+            if (oImage != null) oImage.Dispose();
+            if (oBMP != null) oBMP.Dispose();
             return null;
         }
         return oBMP;
     }
+
+    private static readonly object errorLogLock = new object();
 
     /// <summary>
     /// Agrega un error a la tabla de errores AgregarError
@@ -103,70 +110,75 @@ public static partial class ATDAL
     {
         // Logging never raises into the caller. Any failure, from a missing file to a bad Data
         // key, is swallowed and the entry is dropped.
-        try
+        // One request at a time loads, appends to and saves the file, so entries logged at the same
+        // time do not overwrite each other.
+        lock (errorLogLock)
         {
-            XmlDocument xdoc = new XmlDocument();
-            // The relative path resolves against the process's current directory. The file must
-            // already exist with a root element, since new entries are appended under
-            // DocumentElement.
-            xdoc.Load(@"App_Data\errorlog.xml");
-
-            XmlElement errores = xdoc.CreateElement("error");
-
-            XmlElement xePantalla = xdoc.CreateElement("pantalla");
-            xePantalla.InnerText = pantalla;
-
-            XmlElement xeMensaje = xdoc.CreateElement("mensaje");
-            xeMensaje.InnerText = ex.Message;
-
-            XmlElement xeOrigen = xdoc.CreateElement("origen");
-            xeOrigen.InnerText = ex.Source;
-
-            XmlElement xeMetodo = xdoc.CreateElement("metodo");
-            // TargetSite is null for an exception that was created but never thrown. The resulting
-            // NullReferenceException is swallowed below, and no entry is written.
-            xeMetodo.InnerText = ex.TargetSite.ToString();
-
-            XmlElement xeStackTrace = xdoc.CreateElement("stacktr");
-            xeStackTrace.InnerText = ex.StackTrace;
-
-            XmlElement fecha = xdoc.CreateElement("Fecha");
-            // Local time, formatted with the current thread culture, so the text format can differ
-            // between requests and servers.
-            fecha.InnerText = DateTime.Now.ToString();
-
-            errores.AppendChild(xePantalla);
-            errores.AppendChild(xeMensaje);
-            errores.AppendChild(xeOrigen);
-            errores.AppendChild(xeMetodo);
-            errores.AppendChild(xeStackTrace);
-            errores.AppendChild(fecha);
-
-            // Every Data entry becomes a child element named after its key. A key that is not a
-            // valid XML name, or a value that is not a string, throws here, and the whole entry is
-            // lost, including the fields built above.
-            foreach (System.Collections.DictionaryEntry de in ex.Data)
+            try
             {
-                XmlElement x = xdoc.CreateElement(de.Key.ToString());
-                x.InnerText = (string)de.Value;
-                errores.AppendChild(x);
-                x = null;
+                XmlDocument xdoc = new XmlDocument();
+                // The relative path resolves against the process's current directory. The file must
+                // already exist with a root element, since new entries are appended under
+                // DocumentElement.
+                xdoc.Load(@"App_Data\errorlog.xml");
+
+                XmlElement errores = xdoc.CreateElement("error");
+
+                XmlElement xePantalla = xdoc.CreateElement("pantalla");
+                xePantalla.InnerText = pantalla;
+
+                XmlElement xeMensaje = xdoc.CreateElement("mensaje");
+                xeMensaje.InnerText = ex.Message;
+
+                XmlElement xeOrigen = xdoc.CreateElement("origen");
+                xeOrigen.InnerText = ex.Source;
+
+                XmlElement xeMetodo = xdoc.CreateElement("metodo");
+                // TargetSite is null for an exception that was created but never thrown. The resulting
+                // NullReferenceException is swallowed below, and no entry is written.
+                xeMetodo.InnerText = ex.TargetSite.ToString();
+
+                XmlElement xeStackTrace = xdoc.CreateElement("stacktr");
+                xeStackTrace.InnerText = ex.StackTrace;
+
+                XmlElement fecha = xdoc.CreateElement("Fecha");
+                // Local time, formatted with the current thread culture, so the text format can differ
+                // between requests and servers.
+                fecha.InnerText = DateTime.Now.ToString();
+
+                errores.AppendChild(xePantalla);
+                errores.AppendChild(xeMensaje);
+                errores.AppendChild(xeOrigen);
+                errores.AppendChild(xeMetodo);
+                errores.AppendChild(xeStackTrace);
+                errores.AppendChild(fecha);
+
+                // Every Data entry becomes a child element named after its key. A key that is not a
+                // valid XML name, or a value that is not a string, throws here, and the whole entry is
+                // lost, including the fields built above.
+                foreach (System.Collections.DictionaryEntry de in ex.Data)
+                {
+                    XmlElement x = xdoc.CreateElement(de.Key.ToString());
+                    x.InnerText = (string)de.Value;
+                    errores.AppendChild(x);
+                    x = null;
+                }
+
+                xdoc.DocumentElement.AppendChild(errores);
+
+                xdoc.Save(@"App_Data\errorlog.xml");
+
+                if (ex.InnerException != null)
+                {
+                    // Each level of InnerException is logged by a recursive call whose screen name
+                    // gains an "InnerEx" prefix, so "Lista" becomes "InnerExLista" and then
+                    // "InnerExInnerExLista". This entry is saved first, so the call appends after it.
+                    AgregarError("InnerEx" + pantalla, ex.InnerException);
+                }
+
             }
-
-            xdoc.DocumentElement.AppendChild(errores);
-
-            if (ex.InnerException != null)
-            {
-                // Each level of InnerException is logged by a recursive call whose screen name
-                // gains an "InnerEx" prefix, so "Lista" becomes "InnerExLista" and then
-                // "InnerExInnerExLista".
-                AgregarError("InnerEx" + pantalla, ex.InnerException);
-            }
-            
-            xdoc.Save(@"App_Data\errorlog.xml");            
-
+            catch (Exception) {}
         }
-        catch (Exception) {}
     }
 
     /// <summary>

@@ -283,12 +283,13 @@ public static partial class ATDAL
 
     /// <summary>
     /// True when the check procedure's first column in the first row is above zero; an empty
-    /// result, a zero count or any error all give false, so a failed check reads as "not in use".
+    /// result or a zero count gives false, and any error gives true, so a failed check reads as
+    /// "in use".
     /// </summary>
     public static bool SeUsaCategoria(int categoriaId)
     {
         SqlConnection conn = new SqlConnection();
-        bool res = false;
+        bool res = true;
         try
         {
             int resultado = 0;
@@ -306,7 +307,7 @@ public static partial class ATDAL
             {
                 drResult.Read();
                 // Convert.ToInt32 throws on DBNull, which lands in the general catch and leaves
-                // the result false.
+                // the result true.
                 resultado = System.Convert.ToInt32(drResult[0]);
             }
             res = (resultado > 0);
@@ -531,12 +532,12 @@ public static partial class ATDAL
 
     /// <summary>
     /// True when any tourist service still references this card, judged from the first column of
-    /// the first row being above zero; a failed query also returns false.
+    /// the first row being above zero; a failed query returns true.
     /// </summary>
     public static bool SeUsaTarjetaCredito(int tarjetaCreditoId)
     {
         SqlConnection conn = new SqlConnection();
-        bool res = false;
+        bool res = true;
         try
         {
             int resultado = 0;

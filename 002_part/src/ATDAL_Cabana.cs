@@ -46,10 +46,12 @@ public static partial class ATDAL
         catch (SqlException ex)
         {
             AgregarError("procAddCabanaSalones", ex);
+            throw;
         }
         catch (Exception ex)
         {
             AgregarError("AgregarCabanaSalones", ex);
+            throw;
         }
         finally
         {
@@ -90,10 +92,12 @@ public static partial class ATDAL
         catch (SqlException ex)
         {
             AgregarError("procModCabanaSalones", ex);
+            throw;
         }
         catch (Exception ex)
         {
             AgregarError("GuardarCabanaSalones", ex);
+            throw;
         }
         finally
         {
@@ -646,8 +650,8 @@ public static partial class ATDAL
             cmd.CommandText = "procModCabanaDatosEstadisticosPorId";
             cmd.Parameters.AddWithValue("@ServicioTuristicoId", Cabana);
             // A DateTime goes as SQL datetime. Values before 1753-01-01, such as
-            // DateTime.MinValue, are out of range and raise a SqlException that is logged, not
-            // thrown.
+            // DateTime.MinValue, are out of range and raise an error that is logged and passed on
+            // to the caller.
             cmd.Parameters.AddWithValue("@fechaInicio", dtFechaInicio);
 
             cmd.Parameters.AddWithValue("@cuartosTotales", iCuartosTotales);
@@ -673,10 +677,12 @@ public static partial class ATDAL
         catch (SqlException ex)
         {
             AgregarError("procModCabanaDatosEstadisticosPorId", ex);
+            throw;
         }
         catch (Exception ex)
         {
             AgregarError("GuardarCabanaDatosEstadisticos", ex);
+            throw;
         }
         finally
         {
