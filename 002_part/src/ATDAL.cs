@@ -109,76 +109,72 @@ public static partial class ATDAL
     public static void AgregarError(string pantalla, Exception ex)
     {
         // Logging never raises into the caller. Any failure, from a missing file to a bad Data
-        // key, is swallowed and the entry is dropped.
-        // One request at a time loads, appends to and saves the file, so entries logged at the same
-        // time do not overwrite each other.
+        // key, is swallowed and the entry is dropped. One request at a time loads, appends to and
+        // saves the file, so entries logged at the same time do not overwrite each other.
         lock (errorLogLock)
+        try
         {
-            try
+            XmlDocument xdoc = new XmlDocument();
+            // The relative path resolves against the process's current directory. The file must
+            // already exist with a root element, since new entries are appended under
+            // DocumentElement.
+            xdoc.Load(@"App_Data\errorlog.xml");
+
+            XmlElement errores = xdoc.CreateElement("error");
+
+            XmlElement xePantalla = xdoc.CreateElement("pantalla");
+            xePantalla.InnerText = pantalla;
+
+            XmlElement xeMensaje = xdoc.CreateElement("mensaje");
+            xeMensaje.InnerText = ex.Message;
+
+            XmlElement xeOrigen = xdoc.CreateElement("origen");
+            xeOrigen.InnerText = ex.Source;
+
+            XmlElement xeMetodo = xdoc.CreateElement("metodo");
+            // TargetSite is null for an exception that was created but never thrown. The resulting
+            // NullReferenceException is swallowed below, and no entry is written.
+            xeMetodo.InnerText = ex.TargetSite.ToString();
+
+            XmlElement xeStackTrace = xdoc.CreateElement("stacktr");
+            xeStackTrace.InnerText = ex.StackTrace;
+
+            XmlElement fecha = xdoc.CreateElement("Fecha");
+            // Local time, formatted with the current thread culture, so the text format can differ
+            // between requests and servers.
+            fecha.InnerText = DateTime.Now.ToString();
+
+            errores.AppendChild(xePantalla);
+            errores.AppendChild(xeMensaje);
+            errores.AppendChild(xeOrigen);
+            errores.AppendChild(xeMetodo);
+            errores.AppendChild(xeStackTrace);
+            errores.AppendChild(fecha);
+
+            // Every Data entry becomes a child element named after its key. A key that is not a
+            // valid XML name, or a value that is not a string, throws here, and the whole entry is
+            // lost, including the fields built above.
+            foreach (System.Collections.DictionaryEntry de in ex.Data)
             {
-                XmlDocument xdoc = new XmlDocument();
-                // The relative path resolves against the process's current directory. The file must
-                // already exist with a root element, since new entries are appended under
-                // DocumentElement.
-                xdoc.Load(@"App_Data\errorlog.xml");
-
-                XmlElement errores = xdoc.CreateElement("error");
-
-                XmlElement xePantalla = xdoc.CreateElement("pantalla");
-                xePantalla.InnerText = pantalla;
-
-                XmlElement xeMensaje = xdoc.CreateElement("mensaje");
-                xeMensaje.InnerText = ex.Message;
-
-                XmlElement xeOrigen = xdoc.CreateElement("origen");
-                xeOrigen.InnerText = ex.Source;
-
-                XmlElement xeMetodo = xdoc.CreateElement("metodo");
-                // TargetSite is null for an exception that was created but never thrown. The resulting
-                // NullReferenceException is swallowed below, and no entry is written.
-                xeMetodo.InnerText = ex.TargetSite.ToString();
-
-                XmlElement xeStackTrace = xdoc.CreateElement("stacktr");
-                xeStackTrace.InnerText = ex.StackTrace;
-
-                XmlElement fecha = xdoc.CreateElement("Fecha");
-                // Local time, formatted with the current thread culture, so the text format can differ
-                // between requests and servers.
-                fecha.InnerText = DateTime.Now.ToString();
-
-                errores.AppendChild(xePantalla);
-                errores.AppendChild(xeMensaje);
-                errores.AppendChild(xeOrigen);
-                errores.AppendChild(xeMetodo);
-                errores.AppendChild(xeStackTrace);
-                errores.AppendChild(fecha);
-
-                // Every Data entry becomes a child element named after its key. A key that is not a
-                // valid XML name, or a value that is not a string, throws here, and the whole entry is
-                // lost, including the fields built above.
-                foreach (System.Collections.DictionaryEntry de in ex.Data)
-                {
-                    XmlElement x = xdoc.CreateElement(de.Key.ToString());
-                    x.InnerText = (string)de.Value;
-                    errores.AppendChild(x);
-                    x = null;
-                }
-
-                xdoc.DocumentElement.AppendChild(errores);
-
-                xdoc.Save(@"App_Data\errorlog.xml");
-
-                if (ex.InnerException != null)
-                {
-                    // Each level of InnerException is logged by a recursive call whose screen name
-                    // gains an "InnerEx" prefix, so "Lista" becomes "InnerExLista" and then
-                    // "InnerExInnerExLista". This entry is saved first, so the call appends after it.
-                    AgregarError("InnerEx" + pantalla, ex.InnerException);
-                }
-
+                XmlElement x = xdoc.CreateElement(de.Key.ToString());
+                x.InnerText = (string)de.Value;
+                errores.AppendChild(x);
+                x = null;
             }
-            catch (Exception) {}
+
+            xdoc.DocumentElement.AppendChild(errores);
+            xdoc.Save(@"App_Data\errorlog.xml");
+
+            if (ex.InnerException != null)
+            {
+                // Each level of InnerException is logged by a recursive call whose screen name
+                // gains an "InnerEx" prefix, so "Lista" becomes "InnerExLista" and then
+                // "InnerExInnerExLista". This entry is saved first, so the call appends after it.
+                AgregarError("InnerEx" + pantalla, ex.InnerException);
+            }
+
         }
+        catch (Exception) {}
     }
 
     /// <summary>
