@@ -75,6 +75,10 @@ public partial class adminCabanas : System.Web.UI.Page
                 lblCabanaId.Text = ddlCabana.SelectedValue;
             }
 
+            // Without any cabin there is no sheet to load.
+            if (lblCabanaId.Text == "")
+                return;
+
             // Cargar Datos Generales
             CargaDatosGenerales();
             // Cargar Datos Estadisticos

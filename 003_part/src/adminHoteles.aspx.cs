@@ -80,6 +80,10 @@ public partial class adminHoteles : System.Web.UI.Page
             cblTarjetasCredito.DataBind();
             ViewState["dtTarjetasCredito"] = dtTarjetasCredito;
 
+            // Without any hotel there is no sheet to load.
+            if (lblHotelId.Text == "")
+                return;
+
             this.CargaDatosGenerales();
             this.CargaDatosEstadisticos();
 
