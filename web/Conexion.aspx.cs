@@ -39,14 +39,12 @@ public partial class Conexion : System.Web.UI.Page
 
             Response.Redirect("adminPrincipal.aspx");
         }
-        catch (SqlException se)
+        catch (SqlException)
         {
-            string errorSql = se.Message;
             lblMensaje.Text = "No hay conexión con el servidor.";
         }
-        catch (Exception ex)
+        catch (Exception)
         {
-            string err = ex.Message;
             lblMensaje.Text = "El nombre de usuario o contraseña es incorrecto o no hay conexión con el servidor.";
         }
     }

@@ -17,22 +17,22 @@ public partial class WEBOpcionesDiversionGuia : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         lblIdioma.Text = (Request.Params["idioma"] == null) ? string.Empty : Server.HtmlEncode(Request.Params["idioma"]);
-        CargarTiposServiciosTuristicos();
+        CargarOpcionesDiversion();
     }
 
     /// <summary>
     /// Picks the guide image for ESP or ING. Other codes keep the markup default.
     /// </summary>
-    private void CargarTiposServiciosTuristicos()
+    private void CargarOpcionesDiversion()
     {
         if (lblIdioma.Text == "ESP")
             imgGuia.ImageUrl = "iconos/opdiv_guia_esp.gif";
         else if(lblIdioma.Text == "ING")
             imgGuia.ImageUrl = "iconos/opdiv_guia_ing.gif";
 
-        System.Data.DataTable dtServTurTipos = ATDAL.WEBGetOpcionesDiversionTodas(lblIdioma.Text);
+        System.Data.DataTable dtOpcionesDiv = ATDAL.WEBGetOpcionesDiversionTodas(lblIdioma.Text);
 
-        dlServTurTipos.DataSource = dtServTurTipos;
+        dlServTurTipos.DataSource = dtOpcionesDiv;
         dlServTurTipos.DataBind();
     }
 }

@@ -86,16 +86,16 @@ public partial class WEBOpcionesDiversionLista : System.Web.UI.Page
             imgGuia.ImageUrl = "iconos/opdiv_guia_ing.gif";
 
         // Filters by option, language, municipality and region, even when those lists are hidden.
-        System.Data.DataTable dtOpcionesDiv = ATDAL.WEBGetLugaresOpcionesDiversionPorOD(lblOpcionDiversionId.Text, lblIdioma.Text, ddlMunicipios.SelectedValue, ddlRegiones.SelectedValue);
-        grdLista.DataSource = dtOpcionesDiv;
+        System.Data.DataTable dtLugares = ATDAL.WEBGetLugaresOpcionesDiversionPorOD(lblOpcionDiversionId.Text, lblIdioma.Text, ddlMunicipios.SelectedValue, ddlRegiones.SelectedValue);
+        grdLista.DataSource = dtLugares;
         grdLista.DataBind();
     }
 
     private void CargarOpcionesDiversion()
     {
-        System.Data.DataTable dtServTurTipos = ATDAL.WEBGetOpcionesDiversionTodas(lblIdioma.Text);
+        System.Data.DataTable dtOpcionesDiv = ATDAL.WEBGetOpcionesDiversionTodas(lblIdioma.Text);
 
-        dlOpcionesDiversion.DataSource = dtServTurTipos;
+        dlOpcionesDiversion.DataSource = dtOpcionesDiv;
         dlOpcionesDiversion.DataBind();
     }
 

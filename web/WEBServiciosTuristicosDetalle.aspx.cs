@@ -426,10 +426,8 @@ public partial class WEBServiciosTuristicosDetalle : System.Web.UI.Page
             Literal litSeparador = new Literal();
             litSeparador.Text = "<br />";
 
-            Label lbl = new Label();
-
             // Unidades totales
-            lbl = new Label();
+            Label lbl = new Label();
             lbl.ID = "lblTotalCabanas";
             lbl.Width = Unit.Parse("240px");
             lbl.Font.Name = "Arial";
