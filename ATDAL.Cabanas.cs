@@ -655,9 +655,7 @@ public static partial class ATDAL
             cmd.Parameters.AddWithValue("@fechaInicio", dtFechaInicio);
 
             cmd.Parameters.AddWithValue("@cuartosTotales", iCuartosTotales);
-            // The names suggest room bands by occupancy (2 to 4, 4 to 6, 6 to 8, and 8 or more
-            // people). Their mapping to the procedure's parameters relies on position in this
-            // list, so keep each pair aligned.
+            // Room bands by occupancy: 2 to 4, 4 to 6, 6 to 8, and 8 or more people.
             cmd.Parameters.AddWithValue("@cuartos24Personas", iCuartos24);
             cmd.Parameters.AddWithValue("@cuartos46Personas", iCuartos46);
             cmd.Parameters.AddWithValue("@cuartos68Personas", iCuartos68);

@@ -182,7 +182,7 @@ public static partial class ATDAL
     /// Returns the category id for a tourist service id, or 0 when the lookup fails and the error
     /// is logged.
     /// </summary>
-    public static int ObtenerCategoriaIdPorServicioTurstico(string Id)
+    public static int ObtenerCategoriaIdPorServicioTuristico(string Id)
     {
         SqlConnection conn = new SqlConnection();
         // Conversion runs before the try, so a null Id gives 0 but a non-numeric or out-of-range
@@ -1008,7 +1008,7 @@ public static partial class ATDAL
     public static DataTable ObtenerFotosPorMunicipioId(string municipioId)
     {
         SqlConnection conn = new SqlConnection();
-        DataTable directorios = new DataTable();
+        DataTable fotos = new DataTable();
         try
         {
             conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["cadcon"].ToString());
@@ -1020,7 +1020,7 @@ public static partial class ATDAL
 
 
             SqlDataAdapter adapter = new SqlDataAdapter(cmd);
-            adapter.Fill(directorios);
+            adapter.Fill(fotos);
         }
 
         catch (SqlException sqlExc)
@@ -1037,7 +1037,7 @@ public static partial class ATDAL
         {
             if (conn.State == ConnectionState.Open) conn.Close();
         }
-        return directorios;
+        return fotos;
     }
 
 
@@ -1047,7 +1047,7 @@ public static partial class ATDAL
     public static DataTable ObtenerMunicipioFotosPorFotoId(string fotoId)
     {
         SqlConnection conn = new SqlConnection();
-        DataTable directorios = new DataTable();
+        DataTable fotos = new DataTable();
         try
         {
             conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["cadcon"].ToString());
@@ -1059,7 +1059,7 @@ public static partial class ATDAL
 
 
             SqlDataAdapter adapter = new SqlDataAdapter(cmd);
-            adapter.Fill(directorios);
+            adapter.Fill(fotos);
         }
 
         catch (SqlException sqlExc)
@@ -1076,7 +1076,7 @@ public static partial class ATDAL
         {
             if (conn.State == ConnectionState.Open) conn.Close();
         }
-        return directorios;
+        return fotos;
     }
 
     /// <summary>

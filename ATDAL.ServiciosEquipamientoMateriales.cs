@@ -1305,8 +1305,8 @@ public static partial class ATDAL
     /// <returns>DataTable DataTable resulto de consulta</returns>
     public static DataTable GuardarCategorias(int servicioId, string servicioEsp, string servicioIng, string servicioFra, string icono, int servTurTipoId, short orden)
     {
-        // Categories add an orden value on top of the common catalog fields. No add, list or
-        // delete for categories appears in this class.
+        // Categories add an orden value on top of the common catalog fields. Their add, list and
+        // delete are in ATDAL.Catalogos.cs.
         SqlConnection cn = new SqlConnection();
         DataTable dtbl = new DataTable();
 

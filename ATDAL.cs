@@ -34,7 +34,6 @@ public static partial class ATDAL
         try
         {
             oImage = new System.Drawing.Bitmap(lcFilename);
-            System.Drawing.Imaging.ImageFormat thisFormat = oImage.RawFormat;
             decimal nPercent = 0;
 
             int newWidth = 0;
@@ -159,7 +158,6 @@ public static partial class ATDAL
                 XmlElement x = xdoc.CreateElement(de.Key.ToString());
                 x.InnerText = (string)de.Value;
                 errores.AppendChild(x);
-                x = null;
             }
 
             xdoc.DocumentElement.AppendChild(errores);
@@ -827,7 +825,7 @@ public static partial class ATDAL
         return dt;
     }
 
-    public static bool AgregarLugar(int municipoId, int usuarioId, string lugar, string direccion, string asentamiento, string cp, string telArea1, string telefono1, string telArea2, string telefono2, string ubicacion, string web, string email, string idioma, string mapa, string orden, bool activo)
+    public static bool AgregarLugar(int municipioId, int usuarioId, string lugar, string direccion, string asentamiento, string cp, string telArea1, string telefono1, string telArea2, string telefono2, string ubicacion, string web, string email, string idioma, string mapa, string orden, bool activo)
     {
         // Adds a place. Returns true only when procAddLugar reports exactly one affected row;
         // errors are logged under "Agregar Lugar" and return false.
@@ -839,9 +837,8 @@ public static partial class ATDAL
             SqlCommand cmd = con.CreateCommand();
             cmd.CommandType = CommandType.StoredProcedure;
             cmd.CommandText = "procAddLugar";
-            // The municipoId argument is sent as @municipioId and lugar as @nombre. orden is
-            // passed as a string and converted by the server.
-            cmd.Parameters.AddWithValue("@municipioId", municipoId);
+            // lugar is sent as @nombre. orden is passed as a string and converted by the server.
+            cmd.Parameters.AddWithValue("@municipioId", municipioId);
             cmd.Parameters.AddWithValue("@usuarioId", usuarioId);
             cmd.Parameters.AddWithValue("@nombre", lugar);
             cmd.Parameters.AddWithValue("@direccion", direccion);
@@ -878,7 +875,7 @@ public static partial class ATDAL
         return satisfactorio;
     }
     
-    public static bool ActualizarLugar(int lugarId, int municipoId, int usuarioId, string lugar, string direccion, string asentamiento, string cp, string telArea1, string telefono1, string telArea2, string telefono2, string ubicacion, string web, string email, string idioma, string mapa, string orden, bool activo)
+    public static bool ActualizarLugar(int lugarId, int municipioId, int usuarioId, string lugar, string direccion, string asentamiento, string cp, string telArea1, string telefono1, string telArea2, string telefono2, string ubicacion, string web, string email, string idioma, string mapa, string orden, bool activo)
     {
         SqlConnection con = new SqlConnection();
         bool satisfactorio = false;
@@ -891,7 +888,7 @@ public static partial class ATDAL
             // Same parameters as AgregarLugar plus @id. @idioma comes last here, which changes
             // nothing because parameters are matched by name.
             cmd.Parameters.AddWithValue("@id", lugarId);
-            cmd.Parameters.AddWithValue("@municipioId", municipoId);
+            cmd.Parameters.AddWithValue("@municipioId", municipioId);
             cmd.Parameters.AddWithValue("@usuarioId", usuarioId);
             cmd.Parameters.AddWithValue("@nombre", lugar);
             cmd.Parameters.AddWithValue("@direccion", direccion);

@@ -184,7 +184,7 @@ public partial class WEBServiciosTuristicosDetalle : System.Web.UI.Page
             // hotel.
             if (iTipoServicio == Convert.ToInt32(ATDAL.Categorias.HOTEL))
             {
-                Int32 iCatId = ATDAL.ObtenerCategoriaIdPorServicioTurstico(this.lblServTurId.Text);
+                Int32 iCatId = ATDAL.ObtenerCategoriaIdPorServicioTuristico(this.lblServTurId.Text);
                 if (iCatId == (Int32)HotelCategoria.Hostal)
                 {
                     CargarServiciosEnHostal();

@@ -61,7 +61,7 @@ public partial class adminHoteles : System.Web.UI.Page
 
             if (lblHotelId.Text != "")
             {
-                categoria = ATDAL.ObtenerCategoriaIdPorServicioTurstico(lblHotelId.Text);
+                categoria = ATDAL.ObtenerCategoriaIdPorServicioTuristico(lblHotelId.Text);
             }
 
             if (categoria == (int)HotelCategoria.Hostal)
@@ -114,7 +114,7 @@ public partial class adminHoteles : System.Web.UI.Page
     {
         this.lblHotelId.Text = ddlHotel.SelectedValue;
         this.lblSalonId.Text = "";
-        int categoria = ATDAL.ObtenerCategoriaIdPorServicioTurstico(lblHotelId.Text);
+        int categoria = ATDAL.ObtenerCategoriaIdPorServicioTuristico(lblHotelId.Text);
         this.CargaDatosGenerales();
         this.CargaDatosEstadisticos();
         
@@ -440,7 +440,7 @@ public partial class adminHoteles : System.Web.UI.Page
 
     private void CargaServiciosEnHotel()
     {
-        int categoria = ATDAL.ObtenerCategoriaIdPorServicioTurstico(lblHotelId.Text);
+        int categoria = ATDAL.ObtenerCategoriaIdPorServicioTuristico(lblHotelId.Text);
         if (categoria != (int)HotelCategoria.Hostal)
         {
             LimpiarControles(4);
@@ -475,7 +475,7 @@ public partial class adminHoteles : System.Web.UI.Page
 
     private void CargaServiciosEnHostal()
     {
-        int categoria = ATDAL.ObtenerCategoriaIdPorServicioTurstico(lblHotelId.Text);
+        int categoria = ATDAL.ObtenerCategoriaIdPorServicioTuristico(lblHotelId.Text);
         if (categoria == (int)HotelCategoria.Hostal)
         {
             LimpiarControles(9);
