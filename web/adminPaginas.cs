@@ -364,18 +364,6 @@ public class adminCatRegiones : System.Web.UI.Page, System.Web.SessionState.IReq
         }
         this.CargaRegiones();
     }
-    
-    protected System.Web.Profile.DefaultProfile Profile {
-        get {
-            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
-        }
-    }
-    
-    protected System.Web.HttpApplication ApplicationInstance {
-        get {
-            return this.Context.ApplicationInstance;
-        }
-    }
 
     /// <summary>
     /// Folder, relative to the application, that holds both region images.
@@ -592,18 +580,6 @@ public class admnSTTiposNuevo : System.Web.UI.Page, System.Web.SessionState.IReq
             }
         }
     }
-    
-    protected System.Web.Profile.DefaultProfile Profile {
-        get {
-            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
-        }
-    }
-    
-    protected System.Web.HttpApplication ApplicationInstance {
-        get {
-            return this.Context.ApplicationInstance;
-        }
-    }
 }
 
 /// <summary>
@@ -632,18 +608,6 @@ public class adminLugaresODLista : System.Web.UI.Page, System.Web.SessionState.I
     protected System.Web.UI.WebControls.GridView grdLugares;
     
     protected System.Web.UI.WebControls.Label lblTitulo;
-    
-    protected System.Web.Profile.DefaultProfile Profile {
-        get {
-            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
-        }
-    }
-    
-    protected System.Web.HttpApplication ApplicationInstance {
-        get {
-            return this.Context.ApplicationInstance;
-        }
-    }
     
     protected void Page_Load(object sender, System.EventArgs e) {
         if (((this.Session["regID"] == null) 
@@ -746,8 +710,6 @@ public class adminSTLista : System.Web.UI.Page, System.Web.SessionState.IRequire
     
     protected System.Web.UI.WebControls.SqlDataSource dsST;
     
-    private string m_registro = string.Empty;
-    
     protected void Page_Load(object sender, System.EventArgs e) {
         if (((this.Session["regID"] == null) 
                     || this.Session["regID"].ToString().Equals(string.Empty))) {
@@ -815,10 +777,10 @@ public class adminSTLista : System.Web.UI.Page, System.Web.SessionState.IRequire
         if ((dt != null)) {
             int index = this.grdST.PageIndex;
             string sortDir = this.GetSortDirection();
-            System.Data.DataView newCustomers = new System.Data.DataView(dt);
+            System.Data.DataView dvST = new System.Data.DataView(dt);
             // The sort string is "<column> <direction>", for example "nombre ASC".
-            newCustomers.Sort = (e.SortExpression + (" " + sortDir));
-            this.grdST.DataSource = newCustomers;
+            dvST.Sort = (e.SortExpression + (" " + sortDir));
+            this.grdST.DataSource = dvST;
             this.grdST.DataBind();
             this.grdST.PageIndex = index;
         }
@@ -876,23 +838,5 @@ public class adminSTLista : System.Web.UI.Page, System.Web.SessionState.IRequire
     
     protected void btnBuscar_Click(object sender, System.EventArgs e) {
         this.grdST.DataBind();
-    }
-    
-    protected System.Web.Profile.DefaultProfile Profile {
-        get {
-            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
-        }
-    }
-    
-    protected System.Web.HttpApplication ApplicationInstance {
-        get {
-            return this.Context.ApplicationInstance;
-        }
-    }
-    
-    public MasterPage Master {
-        get {
-            return ((MasterPage)(base.Master));
-        }
     }
 }
