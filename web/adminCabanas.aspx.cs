@@ -26,8 +26,8 @@ public partial class adminCabanas : System.Web.UI.Page
 
         if (!Page.IsPostBack)
         {
-            lblCabanaId.Text = Request.Params["id"] == (System.String)null ? String.Empty : HttpUtility.HtmlEncode(Request.Params["id"]);
-            lblSalonId.Text = Request.Params["salon"] == (System.String)null ? String.Empty : HttpUtility.HtmlEncode(Request.Params["salon"]);
+            lblCabanaId.Text = Request.Params["id"] == null ? String.Empty : HttpUtility.HtmlEncode(Request.Params["id"]);
+            lblSalonId.Text = Request.Params["salon"] == null ? String.Empty : HttpUtility.HtmlEncode(Request.Params["salon"]);
             // CARGAR CHECKBOX_SERVICIOS EN CABANA
             dtServiciosCabana = ATDAL.ObtenerCabanaServiciosEnCabana(Convert.ToInt32(ATDAL.Categorias.CABANA).ToString());
             cblServiciosCabana.DataTextField = "ServicioCabana";

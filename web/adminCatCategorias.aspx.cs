@@ -130,7 +130,7 @@ public partial class adminCatCategorias : System.Web.UI.Page
 	    int catID = Convert.ToInt32(grdCategorias.Rows[e.NewEditIndex].Cells[0].Text);
 	    // Loading by id fills the edit form; the id label is set even if no row comes back, so a
 	    // later save updates that id.
-	    DataTable Data=  ATDAL.ObtenerCategoriasPorId(Convert.ToInt32(catID));
+	    DataTable Data=  ATDAL.ObtenerCategoriasPorId(catID);
         lblCategoriaId.Text = catID.ToString();
 
 	    if (Data.Rows.Count > 0)

@@ -26,8 +26,7 @@ public partial class adminCatMateriales : System.Web.UI.Page
     /// </summary>
     private void CargaMateriales()
     {
-        System.Data.DataTable dt = new System.Data.DataTable();
-        dt = ATDAL.ObtenerMateriales(Convert.ToInt32(ddlTiposMateriales.SelectedValue));
+        System.Data.DataTable dt = ATDAL.ObtenerMateriales(Convert.ToInt32(ddlTiposMateriales.SelectedValue));
         grdMateriales.AutoGenerateColumns = false;
         grdMateriales.DataSource = dt;
         grdMateriales.DataBind();
@@ -102,9 +101,9 @@ public partial class adminCatMateriales : System.Web.UI.Page
         lblMensaje.Text = string.Empty;
         // Loads the row into the form instead of switching the grid to inline edit; NewEditIndex
         // is not kept, so the grid stays in read mode.
-        int regionId = Convert.ToInt32(grdMateriales.Rows[e.NewEditIndex].Cells[0].Text);
-        DataTable dt = ATDAL.ObtenerMaterialesPorId(regionId);
-        lblMaterialId.Text = regionId.ToString();
+        int materialId = Convert.ToInt32(grdMateriales.Rows[e.NewEditIndex].Cells[0].Text);
+        DataTable dt = ATDAL.ObtenerMaterialesPorId(materialId);
+        lblMaterialId.Text = materialId.ToString();
         if (dt.Rows.Count > 0)
         {
             txtMaterialEsp.Text = dt.Rows[0]["nombreEsp"].ToString();

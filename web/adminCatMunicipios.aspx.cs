@@ -57,8 +57,7 @@ public partial class adminCatMunicipios : System.Web.UI.Page
     }
     private void CargaMunicipios(int iRegion)
     {
-        DataTable dt = new System.Data.DataTable();
-        dt = ATDAL.ObtenerMunicipios(iRegion);
+        DataTable dt = ATDAL.ObtenerMunicipios(iRegion);
         grdMunicipios.AutoGenerateColumns = false;
         grdMunicipios.DataSource = dt;
         grdMunicipios.DataBind();
@@ -67,15 +66,14 @@ public partial class adminCatMunicipios : System.Web.UI.Page
     {
         if (lblMunicipioId.Text.Length > 0)
         {
-            DataTable dt = new System.Data.DataTable();
-            dt = ATDAL.ObtenerMunicipiosPorId(Convert.ToInt32(lblMunicipioId.Text));
+            DataTable dt = ATDAL.ObtenerMunicipiosPorId(Convert.ToInt32(lblMunicipioId.Text));
             if (dt.Rows.Count > 0)
             {
                 txtMunicipio.Text = dt.Rows[0]["nombre"].ToString();
                 // An empty map column shows img/na.gif; lblMapa1 and lblMapa2 hold the stored path
                 // that is saved back with the municipality.
-                imgMapa1.ImageUrl = dt.Rows[0]["mapa1"] == null || dt.Rows[0]["mapa1"].ToString() == string.Empty ? "img/na.gif" : Convert.ToString(dt.Rows[0]["mapa1"].ToString());
-                imgMapa2.ImageUrl = dt.Rows[0]["mapa2"] == null || dt.Rows[0]["mapa2"].ToString() == string.Empty ? "img/na.gif" : Convert.ToString(dt.Rows[0]["mapa2"].ToString());
+                imgMapa1.ImageUrl = dt.Rows[0]["mapa1"] == null || dt.Rows[0]["mapa1"].ToString() == string.Empty ? "img/na.gif" : dt.Rows[0]["mapa1"].ToString();
+                imgMapa2.ImageUrl = dt.Rows[0]["mapa2"] == null || dt.Rows[0]["mapa2"].ToString() == string.Empty ? "img/na.gif" : dt.Rows[0]["mapa2"].ToString();
                 lblMapa1.Text = imgMapa1.ImageUrl;
                 lblMapa2.Text = imgMapa2.ImageUrl;
 
@@ -179,18 +177,18 @@ public partial class adminCatMunicipios : System.Web.UI.Page
             // The map image columns must be the second and third columns, each holding an Image as
             // first control; missing files show the placeholder and all thumbnails are drawn at
             // 80x60.
-            if (!ExisteFoto(((Image)(((TableCell)e.Row.Cells[1]).Controls[0])).ImageUrl))
+            if (!ExisteFoto(((Image)e.Row.Cells[1].Controls[0]).ImageUrl))
             {
-                ((Image)(((TableCell)e.Row.Cells[1]).Controls[0])).ImageUrl = "img/na.gif";
+                ((Image)e.Row.Cells[1].Controls[0]).ImageUrl = "img/na.gif";
             }
-            if (!ExisteFoto(((Image)(((TableCell)e.Row.Cells[2]).Controls[0])).ImageUrl))
+            if (!ExisteFoto(((Image)e.Row.Cells[2].Controls[0]).ImageUrl))
             {
-                ((Image)(((TableCell)e.Row.Cells[2]).Controls[0])).ImageUrl = "img/na.gif";
+                ((Image)e.Row.Cells[2].Controls[0]).ImageUrl = "img/na.gif";
             }
-            ((Image)(((TableCell)e.Row.Cells[1]).Controls[0])).Width = w;
-            ((Image)(((TableCell)e.Row.Cells[1]).Controls[0])).Height = h;
-            ((Image)(((TableCell)e.Row.Cells[2]).Controls[0])).Width = w;
-            ((Image)(((TableCell)e.Row.Cells[2]).Controls[0])).Height = h;
+            ((Image)e.Row.Cells[1].Controls[0]).Width = w;
+            ((Image)e.Row.Cells[1].Controls[0]).Height = h;
+            ((Image)e.Row.Cells[2].Controls[0]).Width = w;
+            ((Image)e.Row.Cells[2].Controls[0]).Height = h;
         }
     }
     protected void grdMunicipios_RowDeleting(object sender, GridViewDeleteEventArgs e)
@@ -239,11 +237,11 @@ public partial class adminCatMunicipios : System.Web.UI.Page
                 byte[] myData = new byte[nFileLen];
                 // A single Read is assumed to fill the whole buffer of ContentLength bytes.
                 myFile.InputStream.Read(myData, 0, nFileLen);
-                string stpath = "mapaubi";
+                string nombreMapa = "mapaubi";
                 int nImagen = 1;
 
                 StringBuilder sb = new StringBuilder();
-                sb.Append(stpath);
+                sb.Append(nombreMapa);
                 sb.Append("_");
                 sb.Append(nImagen);
                 sb.Append(".gif");
@@ -254,14 +252,14 @@ public partial class adminCatMunicipios : System.Web.UI.Page
                 {
                     nImagen++;
                     sb.Remove(0, sb.Length);
-                    sb.Append(stpath);
+                    sb.Append(nombreMapa);
                     sb.Append("_");
                     sb.Append(nImagen);
                     sb.Append(".gif");
                 }
-                FileStream img = new FileStream(Server.MapPath(path + sb), FileMode.Create);
-                img.Write(myData, 0, myData.Length);
-                img.Close();
+                FileStream newFile = new FileStream(Server.MapPath(path + sb), FileMode.Create);
+                newFile.Write(myData, 0, myData.Length);
+                newFile.Close();
                 imgMapa1.ImageUrl = path + sb.ToString();
                 // Only the label is set here; the new path reaches the database only when the
                 // municipality is saved.
@@ -312,11 +310,11 @@ public partial class adminCatMunicipios : System.Web.UI.Page
                 myFile.InputStream.Read(myData, 0, nFileLen);
                 // Road maps use the mapacar_N.gif names, apart from the location maps'
                 // mapaubi_N.gif.
-                string stpath = "mapacar";
+                string nombreMapa = "mapacar";
                 int nImagen = 1;
 
                 StringBuilder sb = new StringBuilder();
-                sb.Append(stpath);
+                sb.Append(nombreMapa);
                 sb.Append("_");
                 sb.Append(nImagen);
                 sb.Append(".gif");
@@ -325,14 +323,14 @@ public partial class adminCatMunicipios : System.Web.UI.Page
                 {
                     nImagen++;
                     sb.Remove(0, sb.Length);
-                    sb.Append(stpath);
+                    sb.Append(nombreMapa);
                     sb.Append("_");
                     sb.Append(nImagen);
                     sb.Append(".gif");
                 }
-                FileStream img = new FileStream(Server.MapPath(path + sb), FileMode.Create);
-                img.Write(myData, 0, myData.Length);
-                img.Close();
+                FileStream newFile = new FileStream(Server.MapPath(path + sb), FileMode.Create);
+                newFile.Write(myData, 0, myData.Length);
+                newFile.Close();
                 imgMapa2.ImageUrl = path + sb.ToString();
                 lblMapa2.Text = path + sb.ToString();
             }

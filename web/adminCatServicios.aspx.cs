@@ -110,8 +110,7 @@ public partial class adminCatServicios : System.Web.UI.Page
 	    lblMensaje.Text = string.Empty;
 	    int servID = Convert.ToInt32(grdServicios.Rows[e.NewEditIndex].Cells[0].Text);
 	
-	    // The id goes through a string round trip before lookup; the value is unchanged.
-	    DataTable Data=  ATDAL.ObtenerServiciosPorId(Convert.ToInt32(servID.ToString()));
+	    DataTable Data=  ATDAL.ObtenerServiciosPorId(servID);
 	    lblServicioId.Text = servID.ToString();
 
 	    if (Data.Rows.Count > 0)

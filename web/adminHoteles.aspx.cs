@@ -302,31 +302,31 @@ public partial class adminHoteles : System.Web.UI.Page
     {
         switch (Convert.ToInt32(id))
         {
-            case 1:
+            case (int)HotelCategoria.UnaEstrella:
                 {
                     return "1 Estrella";
                 }
-            case 2:
+            case (int)HotelCategoria.DosEstrellas:
                 {
                     return "2 Estrellas";
                 }
-            case 3:
+            case (int)HotelCategoria.TresEstrellas:
                 {
                     return "Tres Estrellas";
                 }
-            case 4:
+            case (int)HotelCategoria.CuatroEstrellas:
                 {
                     return "Cuatro Estrellas";
                 }
-            case 5:
+            case (int)HotelCategoria.CincoEstrellas:
                 {
                     return "Cinco Estrellas";
                 }
-            case 6:
+            case (int)HotelCategoria.GranTurismo:
                 {
                     return "Gran Turismo";
                 }
-            case 98:
+            case (int)HotelCategoria.Hostal:
                 {
                     return "Hostal";
                 }
@@ -537,17 +537,17 @@ public partial class adminHoteles : System.Web.UI.Page
 
         if (lblSalonId.Text != "")
         {
-            DataTable adt = ATDAL.ObtenerHotelSalonesPorId(Convert.ToInt32(lblSalonId.Text));
+            DataTable dtSalon = ATDAL.ObtenerHotelSalonesPorId(Convert.ToInt32(lblSalonId.Text));
 
-            if (adt.Rows.Count > 0)
+            if (dtSalon.Rows.Count > 0)
             {
-                txtSalon.Text = adt.Rows[0]["nombre"].ToString();
-                txtm2.Text = adt.Rows[0]["m2"].ToString();
-                txtAuditorio.Text = adt.Rows[0]["auditorio"].ToString();
-                txtBanquete.Text = adt.Rows[0]["banquete"].ToString();
-                txtCoctail.Text = adt.Rows[0]["coctail"].ToString();
-                txtEscuela.Text = adt.Rows[0]["escuela"].ToString();
-                txtHerradura.Text = adt.Rows[0]["herradura"].ToString();
+                txtSalon.Text = dtSalon.Rows[0]["nombre"].ToString();
+                txtm2.Text = dtSalon.Rows[0]["m2"].ToString();
+                txtAuditorio.Text = dtSalon.Rows[0]["auditorio"].ToString();
+                txtBanquete.Text = dtSalon.Rows[0]["banquete"].ToString();
+                txtCoctail.Text = dtSalon.Rows[0]["coctail"].ToString();
+                txtEscuela.Text = dtSalon.Rows[0]["escuela"].ToString();
+                txtHerradura.Text = dtSalon.Rows[0]["herradura"].ToString();
             }
         }
     }

@@ -115,9 +115,9 @@ public partial class adminSTNuevo : System.Web.UI.Page
             txtFax.Text = Data.Rows[0]["Fax"].ToString();
             txtWeb.Text = Data.Rows[0]["Web"].ToString();
             txtEmail.Text = Data.Rows[0]["Email"].ToString();
-            // Type 13 is the only type showing the two badge checkboxes; for other types they keep
+            // Only restaurants show the two badge checkboxes; for other types they keep
             // their current visibility.
-            if (Convert.ToInt32(Data.Rows[0]["Tipo"]) == 13)
+            if (Convert.ToInt32(Data.Rows[0]["Tipo"]) == (int)ATDAL.Categorias.RESTAURANTES)
             {
                 chkDistintivoM.Visible = true;
                 chkDistintivoM.Checked = Convert.ToBoolean(Data.Rows[0]["distintivoM"]);
@@ -221,10 +221,10 @@ public partial class adminSTNuevo : System.Web.UI.Page
 
     protected void ddlTiposServTur_SelectedIndexChanged(object sender, EventArgs e)
     {
-        lblST.Text = ddlTiposServTur.SelectedValue.ToString();
+        lblST.Text = ddlTiposServTur.SelectedValue;
 
-        // Selecting type 13 shows the two badge checkboxes; any other type hides them.
-        if (ddlTiposServTur.SelectedValue == 13.ToString())
+        // Selecting restaurants shows the two badge checkboxes; any other type hides them.
+        if (ddlTiposServTur.SelectedValue == ((int)ATDAL.Categorias.RESTAURANTES).ToString())
         {
             chkDistintivoM.Visible = true;
             chkDistintivoH.Visible = true;

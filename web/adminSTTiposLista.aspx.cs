@@ -44,10 +44,10 @@ public partial class adminSTTiposLista : System.Web.UI.Page
         lblMensaje.Text = "";
         // The ID comes from the text of the first grid cell, so the ID column must stay first and
         // be plain bound text.
-        int stt = Convert.ToInt32(grdActividades.Rows[e.RowIndex].Cells[0].Text);
-        if (ATDAL.BorrarSTTipo(stt))
+        int tipoId = Convert.ToInt32(grdActividades.Rows[e.RowIndex].Cells[0].Text);
+        if (ATDAL.BorrarSTTipo(tipoId))
         {
-            lblMensaje.Text = "Directorio " + stt.ToString() + " borrado.";
+            lblMensaje.Text = "Directorio " + tipoId.ToString() + " borrado.";
         }
         else
         {
