@@ -67,7 +67,7 @@ CREATE TABLE serviciosTuristicosFotos (
     predeterminada TINYINT(1) NOT NULL DEFAULT 0
 );
 
--- ATDALCatalogos categories per service type (procXxxServiciosTuristicosCategorias, procGetCategoriaIdPorServTuristico)
+-- ATDAL categories per service type (procXxxServiciosTuristicosCategorias, procGetCategoriaIdPorServTuristico)
 CREATE TABLE serviciosTuristicosCategorias (
     id INT AUTO_INCREMENT PRIMARY KEY,
     nombreEsp VARCHAR(100) NOT NULL,
@@ -78,7 +78,7 @@ CREATE TABLE serviciosTuristicosCategorias (
     orden SMALLINT NOT NULL DEFAULT 0
 );
 
--- ATDALCatalogos equipment per service type: hotel room services and cabin services (procXxxEquipamiento)
+-- ATDAL equipment per service type: hotel room services and cabin services (procXxxEquipamiento)
 CREATE TABLE equipamiento (
     id INT AUTO_INCREMENT PRIMARY KEY,
     nombreEsp VARCHAR(100) NOT NULL,
@@ -88,7 +88,7 @@ CREATE TABLE equipamiento (
     servTurTipoId INT NOT NULL
 );
 
--- ATDALCatalogos materials per service type: cabin materials (procXxxMateriales)
+-- ATDAL materials per service type: cabin materials (procXxxMateriales)
 CREATE TABLE materiales (
     id INT AUTO_INCREMENT PRIMARY KEY,
     nombreEsp VARCHAR(100) NOT NULL,
@@ -98,7 +98,7 @@ CREATE TABLE materiales (
     servTurTipoId INT NOT NULL
 );
 
--- ATDALCatalogos services per service type: hotel services and cabin additional services (procXxxServicios)
+-- ATDAL services per service type: hotel services and cabin additional services (procXxxServicios)
 CREATE TABLE servicios (
     id INT AUTO_INCREMENT PRIMARY KEY,
     nombreEsp VARCHAR(100) NOT NULL,
@@ -116,7 +116,7 @@ CREATE TABLE serviciosHostal (
     nombreFra VARCHAR(100) NULL
 );
 
--- ATDALCatalogos credit cards (procXxxTarjetasCredito, procGetHotelTarjetasCredito, procGetCabanaTarjetasCredito)
+-- ATDAL credit cards (procXxxTarjetasCredito, procGetHotelTarjetasCredito, procGetCabanaTarjetasCredito)
 CREATE TABLE tarjetasCredito (
     id INT AUTO_INCREMENT PRIMARY KEY,
     nombre VARCHAR(100) NOT NULL
@@ -128,7 +128,7 @@ CREATE TABLE estados (
     nombre VARCHAR(100) NOT NULL
 );
 
--- ATDALCatalogos regions (procXxxRegiones, procWEBGetRegionesTodas); estadoId is not passed by ATDAL, defaults to 1
+-- ATDAL regions (procXxxRegiones, procWEBGetRegionesTodas); estadoId is not passed by ATDAL, defaults to 1
 CREATE TABLE regiones (
     id INT AUTO_INCREMENT PRIMARY KEY,
     nombreEsp VARCHAR(100) NOT NULL,
@@ -139,7 +139,7 @@ CREATE TABLE regiones (
     estadoId INT NOT NULL DEFAULT 1
 );
 
--- ATDALCatalogos municipalities (procXxxMunicipios, procWEBGetMunicipiosPorRegion)
+-- ATDAL municipalities (procXxxMunicipios, procWEBGetMunicipiosPorRegion)
 CREATE TABLE municipios (
     id INT AUTO_INCREMENT PRIMARY KEY,
     nombre VARCHAR(100) NOT NULL,
@@ -148,7 +148,7 @@ CREATE TABLE municipios (
     mapa2 VARCHAR(255) NULL
 );
 
--- ATDALCatalogos municipality photos with captions (procXxxMunicipiosFotos)
+-- ATDAL municipality photos with captions (procXxxMunicipiosFotos)
 CREATE TABLE municipiosFotos (
     id INT AUTO_INCREMENT PRIMARY KEY,
     municipioId INT NOT NULL,
@@ -187,7 +187,7 @@ CREATE TABLE hotelesEstadisticas (
     usuarioId INT NULL
 );
 
--- ATDAL_Cabana cabin sheet statistics, units by size (procGetCabanaEstadisticaPorId, procModCabanaDatosEstadisticosPorId, procWEBGet...EstadisticasCabanaPorST)
+-- ATDAL cabin sheet statistics, units by size (procGetCabanaEstadisticaPorId, procModCabanaDatosEstadisticosPorId, procWEBGet...EstadisticasCabanaPorST)
 CREATE TABLE cabanasEstadisticas (
     servicioTuristicoId INT NOT NULL PRIMARY KEY,
     fechaInicio DATETIME NULL,
@@ -246,7 +246,7 @@ CREATE TABLE serviciosTuristicosServiciosHostal (
     PRIMARY KEY (servicioTuristicoId, servicioHostalId)
 );
 
--- ATDAL_Cabana checked materials of a cabin (proc*CabanaMaterial*, procVerificarServiciosTuristicosMateriales); ATDAL passes the material id as @equipamientoId
+-- ATDAL checked materials of a cabin (proc*CabanaMaterial*, procVerificarServiciosTuristicosMateriales); ATDAL passes the material id as @equipamientoId
 CREATE TABLE serviciosTuristicosMateriales (
     servicioTuristicoId INT NOT NULL,
     materialId INT NOT NULL,
